@@ -1,5 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
 using System.Windows;
+using System.Windows.Data;
+using System.Xml.Serialization;
+using Common;
 
 using System.Windows.Controls;
 using MessageBox = System.Windows.MessageBox;
@@ -8,6 +16,7 @@ using System.Windows.Threading;
 using OPC.FendaFen.Business.CustomMachine;
 using OPC.FendaFen.Business.SystemConfig;
 using OPC.FendaFen.Business.Common.SystemManage;
+using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 using OPC.FendaFen.Business.Common;
 using System.Windows.Media.Animation;
 using System.Windows.Automation.Peers;
@@ -28,18 +37,70 @@ namespace OPC.FendaFen
         CustomTemplate ct = null;
         frm_SystemConfig sss = null;
         frm_FactoryConfig fff = null;
+        /// <summary> 系统设置（App.config appSettings） </summary>
+        SystemSetting systemSetting = new SystemSetting();
         public MainWindow()
         {
             InitializeComponent();
+            try
+            {
+                // 语言：控件构造时即查找 W0514
+                App.ChangeLanguage("en-US");
+
+                // 系统设置：每个 appSettings 键对应 SystemSetting 的同名属性
+                foreach (PropertyInfo p in typeof(SystemSetting).GetProperties())
+                {
+                    string value = ConfigurationManager.AppSettings[p.Name];
+                    if (value != null)
+                    {
+                        p.SetValue(systemSetting, Convert.ChangeType(value, p.PropertyType, CultureInfo.InvariantCulture), null);
+                    }
+                }
+
+                // OPC 通道配置须在任何控件创建之前载入
+                OPCSystemSetting.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "OPCChannel.xml"));
+
+                // 条码模板：第一个为完工条码，第二个为报错条码
+                List<PrintBarcode> printBarcodes;
+                using (StreamReader reader = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "PrintBarcode.xml")))
+                {
+                    printBarcodes = (List<PrintBarcode>)new XmlSerializer(typeof(List<PrintBarcode>)).Deserialize(reader);
+                }
+
+                // 每台秤两个料桶用 AScaleForTwoBarrels，否则 AScaleForABarrels
+                if (systemSetting.EachScaleBucketNum == 2)
+                {
+                    ct = new AScaleForTwoBarrels(printBarcodes[0], printBarcodes[1], systemSetting);
+                }
+                else
+                {
+                    ct = new AScaleForABarrels(printBarcodes[0], printBarcodes[1], systemSetting);
+                }
+                ct.MSWorkOrderBatchChangeEvent += ct_MSWorkOrderBatchChangeEvent;
+                // 插在按钮之前，按钮留在上层
+                PLCGrid.Children.Insert(0, ct);
+                txtAlarm.SetBinding(TextBlock.TextProperty, new Binding("ErrorMassage") { Source = ct.Alarm });
+            }
+            catch (Exception ex)
+            {
+                Log.GetIns().WriteErrorLog(ex);
+            }
+        }
+
+        /// <summary>
+        /// 手工磅批次完成时引发（无空判断），主窗体没有需要关闭的 EmptyPanel
+        /// </summary>
+        private void ct_MSWorkOrderBatchChangeEvent()
+        {
         }
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
-
+            this.Close();
         }
         private void Window_Closed(object sender, EventArgs e)
         {
-
+            Environment.Exit(0);
         }
 
         private void btnReset_Click(object sender, RoutedEventArgs e)
@@ -52,7 +113,9 @@ namespace OPC.FendaFen
 
         private void btnFactory_Click(object sender, RoutedEventArgs e)
         {
-
+            fff = new frm_FactoryConfig(systemSetting);
+            fff.Owner = this;
+            fff.ShowDialog();
         }
 
         private void btnlangauge_Click(object sender, RoutedEventArgs e)
@@ -61,6 +124,10 @@ namespace OPC.FendaFen
             // Each click adds one more dictionary. WPF looks a key up in the last merged
             // dictionary first, so the zh-CN strings take over from earlier entries.
             Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri(source, UriKind.RelativeOrAbsolute) });
+            if (this.ct != null)
+            {
+                this.ct.ChangeLanguage("zh-CN");
+            }
         }
     }
 }
