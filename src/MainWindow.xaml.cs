@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Data;
 using System.Xml.Serialization;
 using Common;
 
@@ -79,7 +78,6 @@ namespace OPC.FendaFen
                 ct.MSWorkOrderBatchChangeEvent += ct_MSWorkOrderBatchChangeEvent;
                 // 插在按钮之前，按钮留在上层
                 PLCGrid.Children.Insert(0, ct);
-                txtAlarm.SetBinding(TextBlock.TextProperty, new Binding("ErrorMassage") { Source = ct.Alarm });
             }
             catch (Exception ex)
             {
