@@ -6,7 +6,6 @@ using DeviceServiceEx.Handshake;
 using DeviceServiceEx.NetWork;
 using DeviceServiceEx.NetWork.ReceiveEvent;
 using OPC.FendaFen.Business.CustomModel;
-using OPC.FendaFen.Business.PLC_OPC;
 using OPC.FendaFen.Business.PropertyUI;
 using OPC.FendaFen.Business.SystemConfig;
 using System;
@@ -235,10 +234,10 @@ namespace OPC.FendaFen.Business.CustomMachine
                     case SystemManage.SystemEnum.RunningState.IDLE:
 
                         // 工單數據讀取完成
-                        if (this.om != null)
+                        if (this.LicenseEvent != null)
                         {
                             // 工单数据读取完成 清空条码续米缓存显示
-                            if (this.om.Invoke(null))
+                            if (this.LicenseEvent.Invoke(null))
                             {
                                 // 如果工單數據讀取完成
                                 this.BarcodeNotify.Dispose();
@@ -338,9 +337,9 @@ namespace OPC.FendaFen.Business.CustomMachine
         void winManualMode_FormulaToChoose(object obj)
         {
             // 工单数据读取完成
-            if (this.ol != null)
+            if (this.FormualToChoose != null)
             {
-                this.ol(null);
+                this.FormualToChoose(null);
             }
         }
 
@@ -386,7 +385,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 {
                                     arrLog.Clear();
                                     arrLog.Add(e.Result.ToString());
-                                    QM.Log.Write.Wlof(arrLog, QM.Log.LogType.ERROR);
+                                    Common.Log.GetIns().WriteReadmeLog(arrLog, Common.Log.LogType.ERROR);
                                 }
                             }
                             catch (Exception)

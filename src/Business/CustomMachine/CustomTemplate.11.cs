@@ -76,7 +76,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 fd.Tolerance = wo1.Tolerance;
                                 wom.listFormulaDetails.Add(fd);
                             }
-                            if (of != null) of(wom);
+                            if (MSGetWorkOrderDetailEvent != null) MSGetWorkOrderDetailEvent(wom);
 
                             // DoWork runs on a pool thread, so this method returns before that
                             // logging finishes.
@@ -84,7 +84,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                             {
                                 bgw.DoWork += delegate(object send, DoWorkEventArgs args)
                                 {
-                                    if (og != null) og();
+                                    if (MSStartWeighingEvent != null) MSStartWeighingEvent();
 
                                     arrLog.Clear();
                                     arrLog.Add("通知手工磅计量执行开始");
@@ -196,7 +196,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 workOrderCompletionBarcodeModel.WorkOrderNo, workOrderCompletionBarcodeModel.Batch));
                             Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.NORMAL, MSStationName);
                             //触发关闭EmptyPanel事件
-                            oh();
+                            MSWorkOrderBatchChangeEvent();
 
                             listWorkOrderCompletionBarcodeModels.Remove(workOrderCompletionBarcodeModel);
                             var mwToDel=listWorkOrderNotifys
@@ -237,7 +237,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                     MSScaleMetering();
                 }
                 //执行完
-                oh();
+                MSWorkOrderBatchChangeEvent();
             }
             catch (Exception ex)
             {
@@ -392,6 +392,11 @@ namespace OPC.FendaFen.Business.CustomMachine
         #endregion
 
         #region 工单列印事件
+
+        /// <summary>
+        /// 条码列印事件委托
+        /// </summary>
+        private WorkOrderBarcodePrintArgs op;
 
         /// <summary>
         /// 添加条码列印 打印事件代理

@@ -10,148 +10,19 @@ using System.Windows.Controls;
 using Common;
 using AutoScale.BLL;
 using AutoScale.Model;
-using AutoScale.Model.CacheModel;
-using AutoScale.Model.Enum;
-using AutoScale.Model.ViewModel;
 using DeviceServiceEx;
 using DeviceServiceEx.Device;
-using OPCDeviceService;
 using OPC.FendaFen.Business.Common;
-using OPC.FendaFen.Business.Common.NetPing;
-using OPC.FendaFen.Business.Common.PrintService;
-using OPC.FendaFen.Business.Common.RS232;
 using OPC.FendaFen.Business.Common.SystemManage;
 using OPC.FendaFen.Business.CustomModel;
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     /// <summary>
     /// 自定义窗口模板
     /// </summary>
     public partial class CustomTemplate : Control
     {
-
-        #region 2014年6月16日 配方写入%%
-        /// <summary>
-        /// 写入配方到PLC
-        /// </summary>
-        public void FormulaWrite(List<FormulaDetailModel> listBucketFormulas, int ManualMeasuringFlag)
-        {
-            try
-            {
-                // The same arrLog field is replaced before each log entry and is also used by the
-                // worker-based methods in this file.
-                arrLog = new ArrayList();
-                #region 写入配方到PLC%%
-
-                // Runs before the loop because the whole group is written at once. Items not
-                // matched below are sent with the reset value rather than the previous recipe's
-                // value.
-                IOPCGroupFormula.ResetDeviceGroupValue();
-
-                foreach (FormulaDetailModel bucketFormula in this.listBucketFormulas)
-                {
-                    // Items are matched by Name against ConduitNo, and only the first match of
-                    // each type is set. A conduit with no matching item leaves that type at the
-                    // value set by ResetDeviceGroupValue.
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "SetValue"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            // Scales each value to the PLC's integer form and rounds down. For
-                            // example, SetValue 12.345 with DecimalDigit 2 gives 1234, and -1.231
-                            // gives -124, because Math.Floor rounds toward negative infinity. The
-                            // same rule applies to each field below.
-                            item.Value = Math.Floor(bucketFormula.SetValue * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "Speed2"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            item.Value = Math.Floor(bucketFormula.Speed2 * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "Speed3"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            item.Value = Math.Floor(bucketFormula.Speed3 * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "Inch"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            item.Value = Math.Floor(bucketFormula.Inch * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "Drop"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            item.Value = Math.Floor(bucketFormula.Drop * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "Excess"))
-                    {
-                        if (bucketFormula.ConduitNo == item.Name)
-                        {
-                            item.Value = Math.Floor(bucketFormula.UpperLimit * (decimal)Math.Pow(10, item.DecimalDigit));
-                            break;
-                        }
-                    }
-                    arrLog.Add(String.Format("设定值:{0},二段速:{1},三段速:{2}，寸动:{3}落差:{4}，上限:{5},工单编号:{6},批次:{7},管道号:{8} send",
-                        bucketFormula.SetValue, bucketFormula.Speed2, bucketFormula.Speed3,
-                        bucketFormula.Inch, bucketFormula.Drop, bucketFormula.UpperLimit, this.CurrentWorkOrder.WorkOrderNo, this.CurrentWorkOrder.CurrentBatch,
-                        bucketFormula.ConduitNo));
-                }
-                arrLog.Add(String.Format("计量旗标：{0}", ManualMeasuringFlag));
-                Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.FormulaWrite, IOPCGroupFormula.DeviceGroup.Name);
-
-                // A flag of 0 or less is logged but not written, so the item keeps its reset
-                // value.
-                if (ManualMeasuringFlag > 0)
-                {
-                    foreach (Item item in IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "ManualMeasuringFlag"))
-                    {
-                        item.Value = (int)ManualMeasuringFlag;
-                    }
-                }
-
-                // Cleared before the write starts. This method sets it back to true only when an
-                // exception is caught.
-                isFormulaWrite = false;
-
-                arrLog = new ArrayList();
-                arrLog.Add("开始写入配方数据");
-                Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Watch, IOPCGroupFormula.DeviceGroup.Name);
-
-                // Started before AsyncWrite. If the write throws, the countdown is already running
-                // and the catch only restores isFormulaWrite.
-                DountdownFormula.Start(listBucketFormulas, ManualMeasuringFlag);
-                // Writes every item of the group, including ones this call did not set. The
-                // transaction ID is offset by the flag, so base 100 with flag 2 gives 102, and the
-                // completion can tell which flag went with this write.
-                IOPCGroupFormula.AsyncWrite(IOPCGroupFormula.DeviceGroup.ListItems.ToArray(), IOPCGroupFormula.DeviceGroup.TransactionID + ManualMeasuringFlag);
-
-                arrLog = new ArrayList();
-                arrLog.Add("写入配方数据结束");
-                Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Watch, IOPCGroupFormula.DeviceGroup.Name);
-
-                #endregion
-            }
-            catch (Exception ex)
-            {
-                isFormulaWrite = true;
-                Log.GetIns().WriteErrorLog(ex, Log.LogType.Special);
-            }
-        }
-        #endregion
 
         #region  2014年6月17日 PC 复位旗标操作
         /// <summary>
@@ -290,65 +161,6 @@ namespace OPC.FendaFen.Business.CustomMachine
             }
         }
 
-        /// <summary>
-        /// 倒计时到后将手动信号置为 OFF
-        /// </summary>
-        /// <param name="times">毫秒</param>
-        /// <param name="ManualMeasuringSignal">手动信号类型</param>
-        public void ManualMeasuringSignalCountdown(int times, SystemEnum.ManualMeasuringSignal ManualMeasuringSignal)
-        {
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += (send, args) =>
-            {
-                try
-                {
-                    arrLog = new ArrayList();
-                    arrLog.Add(" 开始 倒计时");
-                    Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Watch);
-                    // Sleeps on the worker thread so the caller is not blocked for the length of
-                    // the countdown.
-                    Thread.Sleep(times);
-                }
-                catch (Exception ex)
-                {
-                    Log.GetIns().WriteErrorLog(ex, Log.LogType.Special);
-                }
-            };
-            // Runs once DoWork ends, including when Sleep threw, so the OFF write always follows.
-            // A negative time other than -1 makes Sleep throw; the exception is logged and OFF is
-            // written at once. A time of -1 waits forever, and OFF is never written.
-            worker.RunWorkerCompleted += (send, args) =>
-            {
-                arrLog = new ArrayList();
-                arrLog.Add(String.Format("{0}毫秒秒倒计时到，开始OFF 信号", times));
-                Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Watch);
-                // Only the signals listed here are turned off. Any other signal passed in stays
-                // on.
-                switch (ManualMeasuringSignal)
-                {
-                    case SystemEnum.ManualMeasuringSignal.DownloadManualFormulaSignal:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.DownloadManualFormulaSignal);
-                        break;
-                    case SystemEnum.ManualMeasuringSignal.MachineUpAndDown:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.MachineUpAndDown);
-                        break;
-                    case SystemEnum.ManualMeasuringSignal.ManualMobileChainConveyor:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.ManualMobileChainConveyor);
-                        break;
-                    case SystemEnum.ManualMeasuringSignal.StartTheManualMeasurement:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.StartTheManualMeasurement);
-                        break;
-                    case SystemEnum.ManualMeasuringSignal.ManualStopWeighing:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.ManualStopWeighing);
-                        break;
-                    case SystemEnum.ManualMeasuringSignal.ScaleCheckStart:
-                        ManualMeasuringSignalWrite(false, SystemEnum.ManualMeasuringSignal.ScaleCheckStart);
-                        break;
-                }
-                worker.Dispose();
-            };
-            worker.RunWorkerAsync();
-        }
         #endregion
 
         #region 扫描旗标写入
@@ -546,29 +358,6 @@ namespace OPC.FendaFen.Business.CustomMachine
             worker.RunWorkerAsync();
         }
 
-        /// <summary>
-        /// 更新工单状态
-        /// </summary>
-        /// <param name="strWorkOrderNo">工单编号</param>
-        /// <param name="OrderState">工单状态</param>
-        public void UpdateWorkOrderState(string strWorkOrderNo, int OrderState)
-        {
-            // The update runs on a worker and the caller does not wait for it. Failures are only
-            // logged as DataBase errors.
-            BackgroundWorker worker = new BackgroundWorker();
-            worker.DoWork += (send, args) =>
-            {
-                try
-                {
-                    b_WorkOrder.UpdateWorkOrderState(strWorkOrderNo, OrderState);
-                }
-                catch (Exception ex)
-                {
-                    Log.GetIns().WriteErrorLog(ex, Log.LogType.DataBase);
-                }
-            };
-            worker.RunWorkerAsync();
-        }
         #endregion
     }
 }

@@ -1,24 +1,15 @@
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using AutoScale.BLL;
-    using AutoScale.BLL.DAL;
     using AutoScale.BLL.Forms;
-    using AutoScale.BLL.OPC;
     using AutoScale.Common;
-    using AutoScale.Common.Enums;
-    using AutoScale.Common.ExceptionCollection;
-    using AutoScale.IDAL;
     using AutoScale.Model;
-    using common.Structure;
     using global::Common;
-    using ConvertStruct;
-    using DesLibrary;
     using OPC.FendaFen.Business.Common.SystemManage;
-    using OPC.FendaFen.Business.Common.SystemManage.PrintBarcode;
+    using static OPC.FendaFen.Business.Common.SystemManage.PrintBarcode;
     using OPC.FendaFen.Business.CustomModel;
     using OPC.FendaFen.Business.CustomScale;
     using OPC.FendaFen.Business.PropertyUI;
-    using SealedSugar;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -51,6 +42,11 @@ namespace OPC.FendaFen.Business.CustomMachine
         public delegate void WorkOrderBatchChangeEventArgs(string workOrderNo, int Batch);
 
         public delegate void WorkOrderStateChangeEventArgs(object obj);
+
+        /// <summary>
+        /// 料斗库存报警检查完成事件
+        /// </summary>
+        public event MaterialStockChangeEventArgs CheckOrder;
 
         private void bckWorkerAlarm_RunWorkerCompleted(object send, RunWorkerCompletedEventArgs args)
         {
@@ -88,6 +84,9 @@ namespace OPC.FendaFen.Business.CustomMachine
 
         private sealed partial class ck
         {
+            public CustomTemplate bfk;
+            public bool isInitLoad;
+
             public void BucketsAlarm_DoWork(object send, DoWorkEventArgs args)
             {
                 try
@@ -365,18 +364,18 @@ namespace OPC.FendaFen.Business.CustomMachine
                     else
                     {
                         workOrder.EndWorkOrder(this.dialogState.sWorkOrderNo);
-                        // The list is refreshed before WorkOrderEnd is raised, so listeners see
-                        // the order already ended.
+                        // The list is refreshed before WorkOrderBarcodePrintEvent is raised, so
+                        // listeners see the order already ended.
                         B_MainForm.RefreshWorkOrderList();
-                        if (this.owner.WorkOrderEnd != null) this.owner.WorkOrderEnd(this.dialogState.sWorkOrderNo);
+                        if (this.owner.op != null) this.owner.op(this.dialogState.sWorkOrderNo);
                     }
                 };
                 this.dialogState.onLineMSMsg.WorkOrderStartEvent += this.StartWorkOrder;
                 this.dialogState.onLineMSMsg.WorkOrderPrintBarcodeEvent += () =>
                 {
-                    // Printing the barcode raises the same WorkOrderEnd event without ending the
-                    // order in the database.
-                    if (this.owner.WorkOrderEnd != null) this.owner.WorkOrderEnd(this.dialogState.sWorkOrderNo);
+                    // Printing the barcode raises the same WorkOrderBarcodePrintEvent without
+                    // ending the order in the database.
+                    if (this.owner.op != null) this.owner.op(this.dialogState.sWorkOrderNo);
                 };
                 // All handlers are attached first, because ShowDialog blocks until the dialog
                 // closes.

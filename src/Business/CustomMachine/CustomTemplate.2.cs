@@ -1,5 +1,4 @@
 using AutoScale.BLL.Forms;
-using AutoScale.BLL.Share.Language;
 using AutoScale.Common;
 using AutoScale.Common.AdoNetAssist.Attributes;
 using AutoScale.Model;
@@ -8,13 +7,11 @@ using DeviceServiceEx;
 using DeviceServiceEx.Device;
 using DeviceServiceEx.NetWork.ReceiveEvent;
 using NetPingIp;
-using NetRsDevice;
 using OPC.FendaFen.Business.Common.SystemManage;
 using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 using OPC.FendaFen.Business.CustomModel;
 using OPC.FendaFen.Business.CustomScale;
 using OPC.FendaFen.Business.PropertyUI;
-using OPC.FendaFen.Business.UI_Model;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,6 +26,7 @@ using System.Windows.Threading;
 
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     public partial class CustomTemplate : Control
     {
         private PropertyUI.RunButtonAttributeNotify RunButtonAttribute = new PropertyUI.RunButtonAttributeNotify();
@@ -78,8 +76,6 @@ namespace OPC.FendaFen.Business.CustomMachine
         /// 初始化最基础的类
         /// </summary>
         #region   初始化最基础的类
-        private Business.Common.SystemManage.PrintBarcode printBarcode = null;
-        private Business.Common.SystemManage.PrintBarcode printErrorBarcode = null;
         protected virtual void OnChildConstructors(Business.Common.SystemManage.PrintBarcode printBarcode, Business.Common.SystemManage.PrintBarcode printErrorBarcode, Business.Common.SystemManage.SystemClass.SystemSetting systemSetting)
         {
             try
@@ -216,6 +212,10 @@ namespace OPC.FendaFen.Business.CustomMachine
         private B_MaterialAndBucket bmb = new B_MaterialAndBucket();
 
         private B_Alarm b_alarm = new B_Alarm();
+        /// <summary> 托盘物料库存、料斗物料条码库存、称量机报警 </summary>
+        private B_MaterialAndBucket _bLTP_MRP_SolidMaterial_TraySorted = new B_MaterialAndBucket();
+        private B_MaterialAndBucket _bLTP_MRP_HOPPER_MaterialBarcode = new B_MaterialAndBucket();
+        private B_Alarm _bSS_WeighingMachine_Alarm = new B_Alarm();
 
 
         /// <summary>

@@ -1,20 +1,13 @@
 using AutoScale.Common;
 using AutoScale.Model;
-using AutoScale.Model.Entity;
 using Common;
 using DeviceServiceEx;
 using DeviceServiceEx.Device;
 using DeviceServiceEx.Handshake;
 using DeviceServiceEx.NetWork.ReceiveEvent;
-using OPC.FendaFen.Business.Common.BasicDataManage;
 using OPC.FendaFen.Business.Common.SystemManage;
 using OPC.FendaFen.Business.CustomModel;
-using OPC.FendaFen.Business.Model;
-using OPC.FendaFen.Business.OracleEF;
-using OPC.FendaFen.Business.PrintManage;
 using OPC.FendaFen.Business.PropertyUI;
-using OPC.FendaFen.Business.Report;
-using OPC.FendaFen.Business.SQLExecuteHelper;
 using OPC.FendaFen.Business.SystemConfig;
 using System;
 using System.Collections;
@@ -30,6 +23,7 @@ using Timer = System.Timers.Timer;
 
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
    public partial class CustomTemplate : Control
     {
         #region 暂停 手自动参数
@@ -684,9 +678,9 @@ namespace OPC.FendaFen.Business.CustomMachine
                    IOPCGroupFormula.GroupItemValues.FirstOrDefault(x => x.ClientHandle == 88).Value = Convert.ToInt32((this.listBucketFormulas.FirstOrDefault(x => x.ConduitSerialNo == 12).Speed3 == 0 ? this.listBucketFormulas.FirstOrDefault(x => x.ConduitSerialNo == 12).Speed2 : this.listBucketFormulas.FirstOrDefault(x => x.ConduitSerialNo == 12).Speed3) * 1000);
                    IOPCGroupFormula.GroupItemValues.FirstOrDefault(x => x.ClientHandle == 89).Value = Convert.ToInt32(this.listBucketFormulas.FirstOrDefault(x => x.ConduitSerialNo == 12).Drop * 1000);
                    IOPCGroupFormula.GroupItemValues.FirstOrDefault(x => x.ClientHandle == 90).Value = Convert.ToInt32(this.listBucketFormulas.FirstOrDefault(x => x.ConduitSerialNo == 12).Inch * 1000);
-                   // The group's TransactionID is passed as the request handle, and the completion
-                   // handler derives the retry flag from it.
-                   ResultInfo resultInfo = IOPCGroupFormula.AsyncWrite(IOPCGroupFormula.DeviceGroup.TransactionID);
+                   // The group's TransactionID plus the flag is passed as the request handle, and the
+                   // completion handler derives the retry flag from it.
+                   ResultInfo resultInfo = IOPCGroupFormula.AsyncWrite(IOPCGroupFormula.DeviceGroup.TransactionID + ManualMeasuringFlag);
                    if (resultInfo.suceess)
                    {
                        //计量配方启动超时

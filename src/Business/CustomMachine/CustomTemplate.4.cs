@@ -4,19 +4,18 @@ using System.Linq;
 using System.Windows.Controls;
 using OPC.FendaFen.Business.CustomModel;
 using OPC.FendaFen.Business.Common.SystemManage;
-using OPC.FendaFen.Business.CustomBusiness;
 using AutoScale.Model;
 using AutoScale.BLL;
 using DeviceServiceEx;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Windows;
-using AutoScale.Common.Business;
 using System.Collections;
 using DeviceServiceEx.NetWork.ReceiveEvent;
 using DeviceServiceEx.Device;
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     /// <summary>
     /// CustomTemplate 继承模板Control，添加Code，请拖动该控件进界面并给命名使用
     /// </summary>
@@ -296,7 +295,10 @@ namespace OPC.FendaFen.Business.CustomMachine
                         if (!dItemValues.ContainsKey(item.ClientHandle))
                             dItemValues.Add(item.ClientHandle, item.DecimalValue / Math.Pow(10, item.DecimalDigit));
                     }
-                    OPCGroupBucketWeighingComplete(dItemValues);
+                    // The subclass's OnBucketWeighingValue books the weights and moves the queue;
+                    // its ONJudgeNextMeasuringFlag writes the next flag, whose completion asks for
+                    // the PLC Request OFF.
+                    BucketWeighingValueChanged(dItemValues);
                 }
                 else
                 {
@@ -700,9 +702,9 @@ namespace OPC.FendaFen.Business.CustomMachine
                     try
                     {
                         // BucketNo starts at 1, so bucket 1 maps to index 0. A number outside the
-                        // array throws here, and the exception is logged. The handle is
-                        // TransactionID plus BucketNo.
-                        IOPCGroupConduitWeighing[BucketNo - 1].AsyncRead(null, IOPCGroupConduitWeighing[BucketNo - 1].DeviceGroup.TransactionID + BucketNo);
+                        // array throws here, and the exception is logged. The handle is BucketNo,
+                        // which the completion reads back for a repeated read.
+                        IOPCGroupConduitWeighing[BucketNo - 1].AsyncRead(null, BucketNo);
 
                     }
                     catch (Exception ex)
@@ -811,6 +813,21 @@ namespace OPC.FendaFen.Business.CustomMachine
             {
                 global::Common.Log.GetIns().WriteErrorLog(ex, global::Common.Log.LogType.PLCFendaFenBusiness);
             }
+        }
+
+        private void b_NextMeasuringFlag(object send, RunWorkerCompletedEventArgs args)
+        {
+            ((BackgroundWorker)send).Dispose();
+        }
+
+        private void b_PCHandShakeDataUploadComplete(object send, RunWorkerCompletedEventArgs args)
+        {
+            ((BackgroundWorker)send).Dispose();
+        }
+
+        private void b_PCHandShakeDataWriteComplete(object send, RunWorkerCompletedEventArgs args)
+        {
+            ((BackgroundWorker)send).Dispose();
         }
     }
 }

@@ -479,5 +479,33 @@ namespace OPC.FendaFen.Business.CustomMachine
                 global::Common.Log.GetIns().WriteErrorLog(ex, global::Common.Log.LogType.Notify);
             }
         }
+
+        /// <summary>
+        /// 报警信号变化，写入同名的报警标识
+        /// </summary>
+        public void AlarmDataChangeHandler(object subscriptionHandle, object requestHandle, Item[] values)
+        {
+            try
+            {
+                if (values != null)
+                {
+                    foreach (var tempItem in values)
+                    {
+                        // Each item carries the name of the Alarm flag it drives, for example
+                        // MeteringTimeout_NO_1 or EmergencyStop. Items with no such bool flag, a
+                        // failed read or a quality other than "good" are skipped.
+                        System.Reflection.PropertyInfo pi = Alarm.GetType().GetProperty(tempItem.Name);
+                        if (pi != null && pi.PropertyType == typeof(bool) && tempItem.ResultID && tempItem.Quality.ToLower() == "good")
+                        {
+                            pi.SetValue(Alarm, tempItem.BooleanValue, null);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                global::Common.Log.GetIns().WriteErrorLog(ex, global::Common.Log.LogType.Notify);
+            }
+        }
     }
 }

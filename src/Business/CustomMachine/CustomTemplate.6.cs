@@ -12,30 +12,57 @@ using OPC.FendaFen.Business.Common.SystemManage;
 using OPC.FendaFen.Business.CustomScale.DeviceItem;
 using OPC.FendaFen.Business.PropertyUI;
 using DeviceServiceEx.Device;
-using OPC.FendaFen.Business.Common.Calibration;
 using AutoScale.BLL;
 using OPC.FendaFen.Business.CustomScale;
 using OPC.FendaFen.Business.SystemConfig;
-using AutoScale.BLL.SystemManager;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Threading;
-using AutoScale.Model.SystemManager;
 using System.Timers;
 using AutoScale.Model;
 using OPC.FendaFen.Business.PropertyItem;
 using OPC.FendaFen.Business.Common.DeviceManage;
-using Technology.Common.JsonUtility;
 using NetPingIp;
 
 using OPC.FendaFen.Business.CustomScale.DeviceItem.DerivedFromItem;
-using OPC.FendaFen.Business.CustomScale.FendaFenController;
 
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     public partial class CustomTemplate : System.Windows.Controls.Control
     {
         #region 设备通讯相关事件
+
+        /// <summary>
+        /// 加载PC与PLC通讯控制组（实时数据）
+        /// </summary>
+        private void InitLoadOPCControlPoint()
+        {
+            try
+            {
+                using (BackgroundWorker bw = new BackgroundWorker())
+                {
+                    bw.DoWork += delegate(object send, DoWorkEventArgs args)
+                    {
+                        try
+                        {
+                            // The Start/Request bits of the formula, data-upload and empty-bucket
+                            // handshakes reach their handshake objects only through this group.
+                            IOPCGroupControlPoint = IOPCServer.CreateGroup(IDeviceChannel, "RealTime", new DeviceServiceEx.NetWork.ReceiveEvent.DataChangeEventHandler(RealTimeDataChangeHandler));
+                        }
+                        catch (Exception e)
+                        {
+                            Log.GetIns().WriteErrorLog(e, Log.LogType.DeviceException);
+                        }
+                    };
+                    bw.RunWorkerAsync();
+                }
+            }
+            catch (Exception e)
+            {
+                Log.GetIns().WriteErrorLog(e, Log.LogType.DeviceException);
+            }
+        }
 
         /// <summary>
         /// OPC Group(实时数据)数据改变事件。
@@ -311,84 +338,14 @@ namespace OPC.FendaFen.Business.CustomMachine
             }
         }
 
-        /// <summary>
-        /// 写入手动测量信号
-        /// </summary>
-        /// <param name="value"></param>
-        /// <param name="ManualMeasuringSignal"></param>
-        public void ManualMeasuringSignalWrite(bool value,SystemEnum.ManualMeasuringSignal ManualMeasuringSignal)
-        {
-
-
-            try
-            {
-                // The gate is closed while a write is in flight. A call made then is logged and
-                // dropped, not queued, and the caller is not told.
-                if (!isManualMeasuringSignal)
-                {
-
-                    arrLog = new ArrayList();
-
-                    arrLog.Add(string.Format("获写入手动信号过程中........"));
-                    Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.DeviceOperation);
-                    return;
-                }
-              
-                Task task = new Task(() =>
-                {
-                    // From here the gate stays closed until
-                    // IOPCGroupManualMeasuringSignal_AsyncWriteComplete runs.
-                    isManualMeasuringSignal = false;
-
-                    // The this prefix is needed because the parameter has the member's name. The
-                    // value is set on the member's notify object, and the member's Items are what
-                    // get written.
-                    this.ManualMeasuringSignal.ValueNotify.ManualMeasuringSignal = value;
-
-                    //写入值，并且设置Group对应的TransactionID为写入识别码，区分写入值和置0
-                    Action<bool> action = new Action<bool>((flag) =>
-                    {
-                        try
-                        {
-                            // The group's TransactionID is passed as the request handle. The
-                            // completion handler compares the returned handle with the same
-                            // property to tell a value write from a reset.
-                            IOPCGroupManualMeasuringSignal.AsyncWrite(this.ManualMeasuringSignal.Items, IOPCGroupManualMeasuringSignal.DeviceGroup.TransactionID);
-                        }
-                        catch (Exception ex)
-                        {
-                            System.Windows.MessageBox.Show("手动称重配方下载通知PLC信号写入失败!系统拒重连。点击否可继续，请重新写入");
-
-                            arrLog = new ArrayList();
-                            arrLog.Add(string.Format("手动称重配方下载通知PLC信号写入失败!{0}", ex.ToString()));
-                            Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Run);
-
-
-                        }
-                    });
-
-                    action(value);
-                });
-                task.Start();
-            }
-
-            catch (Exception e)
-            {
-                // Only a failure to create or start the task reopens the gate here.
-                isManualMeasuringSignal = true;
-                Log.GetIns().WriteErrorLog(e, Log.LogType.DeviceException);
-            }
-        }
-
 
 
         private void IOPCGroupManualMeasuringSignal_AsyncWriteComplete(Item[] ItemValues, Object requestHandle)
         {
             try
             {
-                // Reopen the write gate first. The countdown and rewrite calls below go back
-                // through ManualMeasuringSignalWrite, which drops any call while the gate is
-                // closed.
+                // Reopen the write flag first; the countdown and rewrite calls below go back
+                // through ManualMeasuringSignalWrite.
                 isManualMeasuringSignal = true;
                 // A non-numeric handle leaves TransactionID at 0, and a null handle throws into
                 // the catch below. A write counts as successful when the item array is present and
@@ -550,31 +507,10 @@ namespace OPC.FendaFen.Business.CustomMachine
                     // thread.
                     bw.RunWorkerCompleted += delegate(object send, System.ComponentModel.RunWorkerCompletedEventArgs args)
                     {
-                        // The reset goes through the same write gate. If another write is in
-                        // flight at this moment, the reset is dropped.
+                        // The reset is written with the off handle (base + 1).
                         ManualMeasuringSignalWrite(false, ManualMeasuringSignal);
 
                         winManualMode.ActionCountdown(ManualMeasuringSignal);
-
-                        //配方换行需要等待必要数据写入完成后执行
-                        if (ManualMeasuringSignal == SystemEnum.ManualMeasuringSignal.DownloadManualFormulaSignal)
-                        {
-                          
-                            // The download unit is queued only after the hold time has passed and
-                            // the reset has been issued, not after the reset is confirmed. BatchID
-                            // and ID are read from Global.MainProductInfo at this moment, not when
-                            // the flag was first written.
-                            UnitInfo unitInfo1 = new UnitInfo()
-                            {
-                                Unit = AutoScale.BLL.SystemManager.DeviceEnum.Unit.DownloadAgingGlue,
-                                BatchID = Global.MainProductInfo.BatchID,
-                                MaterialManageID = Global.MainProductInfo.ID,
-                                WorkflowType = AutoScale.BLL.SystemManager.DeviceEnum.WorkflowType.Template,
-                                OperType = AutoScale.BLL.SystemManager.DeviceEnum.OperationBehavior.Download
-                            };
-
-                            FendaFenController.WeightController.Ins.AddUnitInfoList(unitInfo1);
-                        }
                     };
                     bw.RunWorkerAsync();
                 }
@@ -686,103 +622,14 @@ namespace OPC.FendaFen.Business.CustomMachine
         }
 
 
-        /// <summary>
-        /// 扫描PLC读取PC写入旗标
-        /// </summary>
-        /// <param name="dicValue"></param>
-        public void BarcodeCodeScanningWrite(Dictionary<string, int> dicValue)
-        {
-
-            try
-            {
-                // This is the same gate as for the manual signals: while a scan flag write is in
-                // flight, the call is logged and dropped.
-                if (!isBarcodeCodeScanning)
-                {
-
-                    arrLog = new ArrayList();
-
-                    arrLog.Add(string.Format("获写入扫描旗标过程中........"));
-                    Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.DeviceOperation);
-                    return;
-                }
-              
-                Task task = new Task(() =>
-                {
-                    // From here the gate stays closed until
-                    // IOPCGroupBarcodeCodeScanning_AsyncWriteComplete runs.
-                    isBarcodeCodeScanning = false;
-
-                    foreach (var item in dicValue)
-                    {
-                        // A BarcodeScanningOK entry is written with the handle TransactionID + 2,
-                        // the value the completion handler reads as the scan flag write.
-                        if (item.Key == "BarcodeScanningOK")
-                        {
-                            //写入值，并且设置Group对应的TransactionID为写入识别码，区分写入值和置0
-                            Task task2 = new Task(() =>
-                            {
-                                Action<int> action2 = new Action<int>((value) =>
-                                {
-                                    try
-                                    {
-
-
-                                        System.Collections.Generic.List<int> arr = new System.Collections.Generic.List<int>();
-                                        arr.Add(value);
-
-                                        Thread.Sleep(0);
-
-                                        IOPCGroupBarcodeCodeScanning.AsyncWrite(12, arr.ToArray(), IOPCGroupBarcodeCodeScanning.DeviceGroup.TransactionID + 2);
-
-                                        arrLog = new ArrayList();
-                                        arrLog.Add(string.Format("写入扫码完成成功{0}", value));
-
-                                        Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.DeviceOperation, "Barcode");
-                                    }
-                                    catch (Exception ex)
-                                    {
-                                        System.Windows.MessageBox.Show("写入扫码完成失败!");
-
-                                        arrLog = new ArrayList();
-                                        arrLog.Add(string.Format("写入扫码完成失败{0}", ex.ToString()));
-                                        Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Run, "Barcode");
-
-                                    }
-
-
-                                });
-
-                                action2(item.Value);
-
-
-                            });
-                            task2.Start();
-
-                        }
-
-                    }
-                });
-                task.Start();
-            }
-
-            catch (Exception e)
-            {
-                // Only a failure to create or start the task reopens the gate here.
-                isBarcodeCodeScanning = true;
-                Log.GetIns().WriteErrorLog(e, Log.LogType.DeviceException);
-            }
-        }
-
 
 
         private void IOPCGroupBarcodeCodeScanning_AsyncWriteComplete(Item[] ItemValues, Object requestHandle)
         {
             try
             {
-                // The gate is reopened before anything else. The countdowns and rewrites started
-                // below go back through BarcodeCodeScanningWrite, which would drop them while the
-                // gate is closed.
+                // The write flag is reopened before anything else. The countdowns and rewrites
+                // started below go back through BarcodeCodeScanningWrite.
                 isBarcodeCodeScanning = true;
                 int TransactionID;
                 //区分是写入值返回的还是置零返回的,配合写入传参
@@ -906,8 +753,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                 arrLog = new ArrayList();
                 arrLog.Add("扫描旗标倒计时结束 Scan ");
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.DeviceOperation, "Barcode");
-                // The flag reset goes through the write gate. If a write is in flight at this
-                // moment, the reset is dropped.
+                // The flag reset is written with the handle base + 2.
                 Dictionary<string, int> dicValue = new Dictionary<string, int>();
                 dicValue.Add("BarcodeScanningOK", 0);
                 BarcodeCodeScanningWrite(dicValue);
@@ -953,8 +799,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                 arrLog = new ArrayList();
                 arrLog.Add("扫描桶号倒计时结束 Bucket");
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.DeviceOperation, "Barcode");
-                // The bucket number is reset to 0 after the 8000 ms hold, through the same write
-                // gate.
+                // The bucket number is reset to 0 after the 8000 ms hold (handle base + 1).
                 Dictionary<string, int> dicValue = new Dictionary<string, int>();
                 dicValue.Add("BucketNo", 0);
                 BarcodeCodeScanningWrite(dicValue);

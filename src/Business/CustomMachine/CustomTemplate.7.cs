@@ -13,7 +13,6 @@ using OPC.FendaFen.Business.PropertyUI;
 using OPC.FendaFen.Business.CustomModel;
 using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
-using NetRsDevice;
 using OPC.FendaFen.Business.Common;
 using LogType = Common.Log.LogType;
 
@@ -21,70 +20,15 @@ namespace OPC.FendaFen.Business.CustomMachine
 {
     public partial class CustomTemplate : Control
     {
-        /// <summary>
-        /// PC写入报警
-        /// </summary>
-        /// <param name="value"></param>
-        public void PCAlarmWrite(bool value)
-        {
-            try
-            {
-                // isPCAlarm acts as a write gate. While it is false a write is awaiting its
-                // AsyncWriteComplete, so this request is logged and dropped rather than queued.
-                if (!isPCAlarm)
-                {
-                    arrLog = new ArrayList();
-                    arrLog.Add("写入报警值过程中........");
-                    Log.GetIns().WriteReadmeLog(arrLog, LogType.OPCServer);
-                    return;
-                }
-                Task task = new Task(() =>
-                {
-                    // The gate is closed only here, after the delay and only if the group exists.
-                    // Calls made during the delay still pass the check above, and a missing group
-                    // leaves the gate open.
-                    Thread.Sleep(systemSetting.RepeatWriteDelay);
-                    if (IOPCGroupPCAlarm != null)
-                    {
-                        isPCAlarm = false;
-                        if (value)
-                        {
-                            // 97 marks a true write and 98 a false write. The completion handler
-                            // compares its request handle with whichever ID was set last.
-                            IOPCGroupPCAlarm.DeviceGroup.TransactionID = 97;
-                            IOPCGroupPCAlarm.WriteValues(IOPCGroupPCAlarm.DeviceGroup.GetItemHandle(), new object[] { true }, IOPCGroupPCAlarm.DeviceGroup.TransactionID);
-                        }
-                        else
-                        {
-                            IOPCGroupPCAlarm.DeviceGroup.TransactionID = 98;
-                            IOPCGroupPCAlarm.WriteValues(IOPCGroupPCAlarm.DeviceGroup.GetItemHandle(), new object[] { false }, IOPCGroupPCAlarm.DeviceGroup.TransactionID);
-                        }
-                        arrLog = new ArrayList();
-                        arrLog.Add(string.Format("写入报警值过程中........PCAlarmWrite:{0}--TransactionID:{1}", value, IOPCGroupPCAlarm.DeviceGroup.TransactionID));
-                        Log.GetIns().WriteReadmeLog(arrLog, LogType.MESServer);
-                    }
-                });
-                task.Start();
-            }
-            catch (Exception exp)
-            {
-                // Only exceptions thrown while creating or starting the task reach this handler.
-                // Exceptions inside the task body do not, so this reopens the gate only for the
-                // former.
-                isPCAlarm = true;
-                Log.GetIns().WriteErrorLog(exp, LogType.ERROR);
-            }
-        }
         private void IOPCGroupPCAlarm_AsyncWriteComplete(DeviceServiceEx.Device.Item[] ItemValues, object requestHandle)
         {
             try
             {
-                // Reopen the gate first so the retry calls below pass the isPCAlarm check in
-                // PCAlarmWrite.
+                // Reopen the write flag first; the retry calls below go back through PCAlarmWrite.
                 isPCAlarm = true;
                 int tId = 0;
-                // A handle that does not parse leaves tId at 0, which never equals 97 or 98, so it
-                // is treated as the false branch.
+                // PCAlarmWrite sends the base TransactionID for true and base + 1 for false. A
+                // handle that does not parse leaves tId at 0 and is treated as the false branch.
                 int.TryParse(requestHandle.ToString(), out tId);
                 // Success needs a non-null result array with no item whose ResultID is false. A
                 // null array counts as failure.
@@ -110,8 +54,8 @@ namespace OPC.FendaFen.Business.CustomMachine
                         arrLog = new ArrayList();
                         arrLog.Add("PC Alarm True 失败");
                         Log.GetIns().WriteReadmeLog(arrLog, LogType.OPCServer);
-                        // A failed write is retried after another RepeatWriteDelay. This repeats
-                        // until a completion reports success.
+                        // A failed write is retried at once. This repeats until a completion
+                        // reports success.
                         PCAlarmWrite(true);
                     }
                     else

@@ -17,6 +17,7 @@ using System.Windows.Controls;
 
 namespace OPC.FendaFen.Business.CustomMachine
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     public partial class CustomTemplate : System.Windows.Controls.Control
     {
         #region 配方称量
@@ -287,11 +288,11 @@ namespace OPC.FendaFen.Business.CustomMachine
                     };
 
                     // RunWorkerCompleted fires even when DoWork throws. args.Error is not read, so
-                    // PackAwayWorkOrder still runs. When the worker is started from the UI thread,
+                    // SaveWeighingRecord still runs. When the worker is started from the UI thread,
                     // this handler runs on the UI thread.
                     bck.RunWorkerCompleted += (send, args) =>
                     {
-                        this.PackAwayWorkOrder(workOrderCompletionBarcodeModel, StartQueueWorkBatch);
+                        this.SaveWeighingRecord(workOrderCompletionBarcodeModel, StartQueueWorkBatch);
                     };
                     // Leaving the using block disposes the worker but does not stop work already
                     // started. Exceptions in DoWork never reach the surrounding catch.
@@ -315,7 +316,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                 // concurrently and finish in any order.
                 bck.DoWork += (send, args) =>
                 {
-                    this.PackAwayRealTimerWeighingRecord(weighingRecordModel);
+                    this.SaveRealTimeWeighingRecord(weighingRecordModel);
                 };
                 bck.RunWorkerCompleted += (_send, _args) =>
                 {
@@ -336,15 +337,15 @@ namespace OPC.FendaFen.Business.CustomMachine
                 var bck = new System.ComponentModel.BackgroundWorker();
                 bck.DoWork += (send, args) =>
                 {
-                    UpdateWorkOrderStatus(strWorkOrderNo, OrderState);
+                    b_WorkOrder.UpdateWorkOrderState(strWorkOrderNo, OrderState);
                 };
                 bck.RunWorkerCompleted += (_send, _args) =>
                     {
-                        // oj runs after the worker finishes, whether or not UpdateWorkOrderStatus
-                        // threw, and is given null.
-                        if (oj != null)
+                        // WorkOrderStateChange runs after the worker finishes, whether or not
+                        // UpdateWorkOrderState threw, and is given null.
+                        if (WorkOrderStateChange != null)
                         {
-                            oj(null);
+                            WorkOrderStateChange(null);
                         }
 
                     };
@@ -421,11 +422,11 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 }
                             }
 
-                            // Unlike in GetMaterialBucket, oi is invoked on the worker thread,
+                            // Unlike in GetMaterialBucket, MaterialStockChange is invoked on the worker thread,
                             // with this as the argument, and only when a table was returned.
-                            if (oi != null)
+                            if (MaterialStockChange != null)
                             {
-                                oi(this);
+                                MaterialStockChange(this);
                             }
 
                         }
@@ -447,7 +448,7 @@ namespace OPC.FendaFen.Business.CustomMachine
         #region 获取称量机箱物料信息
         /// <summary>
         /// Performs the same bin-to-part load as GetMaterialStock, but from GetMaterialBuckets. The
-        /// inner try logs DoWork errors, and oi(null) still runs in the completion handler after a
+        /// inner try logs DoWork errors, and MaterialStockChange(null) still runs in the completion handler after a
         /// failure.
         /// </summary>
         public void GetMaterialBucket()
@@ -494,9 +495,9 @@ namespace OPC.FendaFen.Business.CustomMachine
                 };
                 bck.RunWorkerCompleted += (_send, _args) =>
                 {
-                    if (oi != null)
+                    if (MaterialStockChange != null)
                     {
-                        oi(null);
+                        MaterialStockChange(null);
                     }
                 };
                 bck.RunWorkerAsync();

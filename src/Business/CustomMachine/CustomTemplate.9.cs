@@ -125,10 +125,10 @@ namespace OPC.FendaFen.Business.CustomMachine
         }
         private void QueueChange(string WorkOrderNo, int Batch)
         {
-            // With no handler attached to ok, the change is not reported.
-            if (ok != null)
+            // With no handler attached to WorkOrderBatchChange, the change is not reported.
+            if (WorkOrderBatchChange != null)
             {
-                ok(WorkOrderNo, Batch);
+                WorkOrderBatchChange(WorkOrderNo, Batch);
             }
         }
         protected void RefreshMeasuringScaleRealValue(int ScaleNo)

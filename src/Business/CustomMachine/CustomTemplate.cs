@@ -3,20 +3,14 @@ namespace OPC.FendaFen.Business.CustomMachine
 {
     using AutoScale.BLL;
     using AutoScale.Common;
-    using AutoScale.Config;
     using AutoScale.Model;
-    using AutoScale.Model.ManualPC;
     using global::Common;
-    using DeviceOpcNetEx;
     using DeviceServiceEx;
     using DeviceServiceEx.Device;
     using DeviceServiceEx.Handshake;
-    using DeviceServiceEx.Opc;
     using NetPingIp;
-    using NetRsDevice.External;
     using OPC.FendaFen.Business.CustomModel;
     using OPC.FendaFen.Business.CustomScale;
-    using OPC.FendaFen.Business.MachineScale;
     using OPC.FendaFen.Business.Common;
     using OPC.FendaFen.Business.Common.SystemManage;
     using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
@@ -28,9 +22,9 @@ namespace OPC.FendaFen.Business.CustomMachine
     using System.Timers;
     using System.Windows;
     using System.Windows.Controls;
-    using Common.LanguageSwitch;
     using OPC.FendaFen.Business.SystemConfig;
     using System.Windows.Data;
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
 
     /// <summary> 自定义模板 </summary>
     [TemplatePart(Name = "PART_ButtonStart", Type = typeof(System.Windows.Controls.Button))]
@@ -154,10 +148,12 @@ namespace OPC.FendaFen.Business.CustomMachine
         protected ArrayList arrLog = new ArrayList();
 
         /// <summary> 扫描条码业务 </summary>
-        private BarcodeScanning BarcodeScanning = new BarcodeScanning();
+        private BarcodeScanning BarcodeScanning;
 
         /// <summary> 网络检测 </summary>
         private InternetCheck netping;
+        /// <summary> 网络检测记录时间 </summary>
+        private DateTime LogDate;
 
         /// <summary> 手动模式窗口 </summary>
         private ManualMode winManualMode;
@@ -350,9 +346,9 @@ namespace OPC.FendaFen.Business.CustomMachine
         List<FormulaDetailModel> listBucketFormulas;
 
         /// <summary>
-        /// 初始化系统
+        /// 初始化系统（MSResetEvent 的委托）
         /// </summary>
-        public event MSResetEventArgs MSReset;
+        private MSResetEventArgs oo;
     }
 }
 #pragma warning restore 1591

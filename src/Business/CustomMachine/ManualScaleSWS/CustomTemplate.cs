@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Data;
 using AutoScale.Model;
 using Common;
-using AutoScale.Model.ReportFormModels;
 using OPCClient;
 using OPC.FendaFen.Business.DeviceService;
 using OPC.FendaFen.Business.Common.SystemManage;
@@ -19,6 +18,7 @@ using System.Data;
 using DeviceServiceEx.Device;
 namespace OPC.FendaFen.Business.CustomMachine.ManualScaleSWS
 {
+    using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
     /// <summary>
     /// Weighing station control whose template must contain a Button named PART_ButtonStart. The
     /// button mirrors RunButtonAttribute and starts a work order, and connection reports from the
