@@ -18,6 +18,7 @@ using System.Windows.Threading;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     /// <summary>
     /// Each scale n fills buckets 2n-1 and 2n, so bucket b sits on scale ceil(b/2). QueueWorkBatchs
     /// holds one WorkBatch per scale position. The most recently enqueued entry is at scale 1 and

@@ -18,6 +18,7 @@ using OPC.FendaFen.Business.CustomModel;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     /// <summary>
     /// 自定义窗口模板
     /// </summary>

@@ -27,6 +27,7 @@ using System.Windows.Threading;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     public partial class CustomTemplate : Control
     {
         private PropertyUI.RunButtonAttributeNotify RunButtonAttribute = new PropertyUI.RunButtonAttributeNotify();

@@ -24,6 +24,7 @@ using Timer = System.Timers.Timer;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
    public partial class CustomTemplate : Control
     {
         #region 暂停 手自动参数

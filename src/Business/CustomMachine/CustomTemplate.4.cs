@@ -16,6 +16,7 @@ using DeviceServiceEx.Device;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     /// <summary>
     /// CustomTemplate 继承模板Control，添加Code，请拖动该控件进界面并给命名使用
     /// </summary>

@@ -29,6 +29,7 @@ using OPC.FendaFen.Business.CustomScale.DeviceItem.DerivedFromItem;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     public partial class CustomTemplate : System.Windows.Controls.Control
     {
         #region 设备通讯相关事件

@@ -18,6 +18,7 @@ using System.Windows.Controls;
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     public partial class CustomTemplate : System.Windows.Controls.Control
     {
         #region 配方称量

@@ -19,6 +19,7 @@ using DeviceServiceEx.Device;
 namespace OPC.FendaFen.Business.CustomMachine.ManualScaleSWS
 {
     using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+
     /// <summary>
     /// Weighing station control whose template must contain a Button named PART_ButtonStart. The
     /// button mirrors RunButtonAttribute and starts a work order, and connection reports from the
