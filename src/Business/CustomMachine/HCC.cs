@@ -39,7 +39,7 @@ namespace OPC.FendaFen.Business.CustomMachine {
             this.groupName = groupName;
             // The server is read from the system settings when the control is constructed, so it
             // must be set up before any HCC is created.
-            this.IOPCServer = SystemClass.OPCSystemSetting.IOPCServer;
+            this.IOPCServer = Common.SystemManage.SystemClass.OPCSystemSetting.IOPCServer;
             InitLoadSystemRun();
         }
         static HCC() {
