@@ -333,6 +333,7 @@ namespace OPC.FendaFen.Business.CustomMachine
             }
         }
 
+#if ONLINE_MS_DIALOG // 需要 OnLineMSMsg 对话框，没有文件提供它，也没有代码创建 WorkOrderDialog，不编译
         private sealed class WorkOrderDialogState
         {
             public OnLineMSMsg onLineMSMsg;
@@ -393,5 +394,6 @@ namespace OPC.FendaFen.Business.CustomMachine
                 }
             }
         }
+#endif
     }
 }

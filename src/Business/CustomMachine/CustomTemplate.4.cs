@@ -319,6 +319,7 @@ namespace OPC.FendaFen.Business.CustomMachine
             }
         }
 
+#if OTHER_VARIANT // 另一版本的数据上传处理：所用的 WorkBatch/WorkOrderModel 成员和 WorkOrderBatchWeighing 只在那个版本里，不编译；本版本走 BucketWeighingValueChanged
         /// <summary>
         /// 获取PLC 数据上传 Requst OFF Complete异步请求 写入 计量重量
         /// </summary>
@@ -425,6 +426,7 @@ namespace OPC.FendaFen.Business.CustomMachine
             }
 
         }
+#endif
         /// <summary>
         /// 获取计量桶重，超时处理
         /// </summary>
