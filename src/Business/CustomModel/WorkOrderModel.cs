@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using OPC.FendaFen.Business.PropertyUI.DProperty;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
-using OPC.FendaFen.Business.Common.AppServer;
-using Common;
+using AutoScale.Model.ManualPC;
 
 namespace OPC.FendaFen.Business.CustomModel
 {
@@ -109,6 +108,21 @@ namespace OPC.FendaFen.Business.CustomModel
         public List<FormulaDetailModel> listOutBucketFormulas = new List<FormulaDetailModel>();
 
         /// <summary>
+        /// 手工磅计量明细
+        /// </summary>
+        public List<FormulaDetail> listFormulaDetails { get; set; } = new List<FormulaDetail>();
+
+        /// <summary>
+        /// 完工条码
+        /// </summary>
+        public string Barcode { get; set; }
+
+        /// <summary>
+        /// 称量重量
+        /// </summary>
+        public decimal WeighingValue { get; set; }
+
+        /// <summary>
         /// Resets the order for reuse. Unlike WorkBatch.Dispose, both formula lists become null and
         /// isComplete becomes false, so code reading a disposed order must check the lists for
         /// null. IsJump keeps its value.
@@ -130,6 +144,9 @@ namespace OPC.FendaFen.Business.CustomModel
             ISFailureBarrel = false;
             WorkOrderMeasuring = WorkOrderMeasuring.IDEL;
             listOutBucketFormulas = null;
+            listFormulaDetails.Clear();
+            Barcode = "";
+            WeighingValue = 0;
         }
     }
 }

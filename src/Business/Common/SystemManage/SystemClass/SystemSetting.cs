@@ -1,5 +1,3 @@
-using Common;
-
 namespace OPC.FendaFen.Business.Common.SystemManage.SystemClass
 {
     /// <summary>
@@ -208,6 +206,28 @@ namespace OPC.FendaFen.Business.Common.SystemManage.SystemClass
         {
             get { return _MSBucket; }
             set { _MSBucket = value; }
+        }
+
+        /// <summary>
+        /// PC 报警信号重复写入前的等待时间（毫秒）
+        /// </summary>
+        private int _RepeatWriteDelay;
+
+        public int RepeatWriteDelay
+        {
+            get { return _RepeatWriteDelay; }
+            set { _RepeatWriteDelay = value; }
+        }
+
+        /// <summary>
+        /// 启用固体物料托盘分拣：料桶物料取自托盘库存，否则取自料斗条码库存
+        /// </summary>
+        private bool _EnableSolidMaterial_TraySorted;
+
+        public bool EnableSolidMaterial_TraySorted
+        {
+            get { return _EnableSolidMaterial_TraySorted; }
+            set { _EnableSolidMaterial_TraySorted = value; }
         }
     }
 }
