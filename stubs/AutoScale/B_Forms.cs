@@ -291,4 +291,46 @@ namespace AutoScale.BLL.Forms
             Store.AddAlarm(alarmModel);
         }
     }
+
+    /// <summary>
+    /// 称重机报警: one alarm row for each raised or cleared alarm of a machine's bucket or scale.
+    /// </summary>
+    public class B_SS_WeighingMachine_Alarm
+    {
+        public void AddAlarm(Enum alarmType, int bucketNo, int scaleNo, bool alarmFlag, string alarmNo, int machineId, object obj)
+        {
+            Store.AddAlarm(new AlarmModel
+            {
+                AlarmCode = alarmNo,
+                AlarmGroup = alarmType.ToString(),
+                AlarmNote = string.Format("Machine {0} Scale {1} Bucket {2} {3}", machineId, scaleNo, bucketNo, alarmFlag ? "ON" : "OFF")
+            });
+        }
+    }
+
+    /// <summary>
+    /// 料仓库存 (tray-sorted solid material): BucketNo, PartNo, Qty of the machine's bins.
+    /// </summary>
+    public class B_LTP_MRP_SolidMaterial_TraySorted
+    {
+        public DataSet GetMaterialStockList(int machineId)
+        {
+            return Store.Run(false, ds => Store.Table(Store.Rows(ds, "Bucket").Where(r => Store.Int(r, "MachineID") == machineId), "BucketNo", "PartNo", "Qty"));
+        }
+    }
+
+    /// <summary>
+    /// 料斗原料条码库存: BucketNo, PartNo of the labels booked to the machine's bins.
+    /// </summary>
+    public class B_LTP_MRP_HOPPER_MaterialBarcode
+    {
+        public DataSet GetTrayMaterialStockList(int machineId)
+        {
+            return Store.Run(false, ds =>
+            {
+                HashSet<string> bins = new HashSet<string>(Store.Rows(ds, "Bucket").Where(r => Store.Int(r, "MachineID") == machineId).Select(r => Store.Text(r, "BucketNo")));
+                return Store.Table(Store.Rows(ds, "MaterialBarcode").Where(r => bins.Contains(Store.Text(r, "BucketNo"))), "BucketNo", "PartNo");
+            });
+        }
+    }
 }

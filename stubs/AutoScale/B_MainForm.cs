@@ -65,32 +65,6 @@ namespace AutoScale.BLL
             Store.FilePath = Store.FilePath;
         }
     }
-
-    /// <summary>
-    /// 料仓库存 (tray-sorted solid material): BucketNo, PartNo, Qty of the machine's bins.
-    /// </summary>
-    public class B_LTP_MRP_SolidMaterial_TraySorted
-    {
-        public DataSet GetMaterialStockList(int machineId)
-        {
-            return Store.Run(false, ds => Store.Table(Store.Rows(ds, "Bucket").Where(r => Store.Int(r, "MachineID") == machineId), "BucketNo", "PartNo", "Qty"));
-        }
-    }
-
-    /// <summary>
-    /// 料斗原料条码库存: BucketNo, PartNo of the labels booked to the machine's bins.
-    /// </summary>
-    public class B_LTP_MRP_HOPPER_MaterialBarcode
-    {
-        public DataSet GetTrayMaterialStockList(int machineId)
-        {
-            return Store.Run(false, ds =>
-            {
-                HashSet<string> bins = new HashSet<string>(Store.Rows(ds, "Bucket").Where(r => Store.Int(r, "MachineID") == machineId).Select(r => Store.Text(r, "BucketNo")));
-                return Store.Table(Store.Rows(ds, "MaterialBarcode").Where(r => bins.Contains(Store.Text(r, "BucketNo"))), "BucketNo", "PartNo");
-            });
-        }
-    }
 }
 
 namespace AutoScale.BLL.Manual

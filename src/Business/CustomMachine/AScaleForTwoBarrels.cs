@@ -1,5 +1,4 @@
 using AutoScale.BLL.Forms;
-using AutoScale.Common;
 using AutoScale.Model;
 using Common;
 using OPC.FendaFen.Business.Common.SystemManage;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using AutoScale.BLL.Forms;
-using AutoScale.Common;
 using AutoScale.Model;
 using AutoScale.Model.ManualPC;
 using Common;

@@ -2,7 +2,6 @@ namespace OPC.FendaFen.Business.CustomMachine
 {
     using AutoScale.BLL;
     using AutoScale.BLL.Forms;
-    using AutoScale.Common;
     using AutoScale.Model;
     using global::Common;
     using OPC.FendaFen.Business.Common.SystemManage;

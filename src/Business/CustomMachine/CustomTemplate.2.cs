@@ -1,6 +1,4 @@
 using AutoScale.BLL.Forms;
-using AutoScale.Common;
-using AutoScale.Common.AdoNetAssist.Attributes;
 using AutoScale.Model;
 using Common;
 using DeviceServiceEx;
@@ -214,9 +212,9 @@ namespace OPC.FendaFen.Business.CustomMachine
 
         private B_Alarm b_alarm = new B_Alarm();
         /// <summary> 托盘物料库存、料斗物料条码库存、称量机报警 </summary>
-        private B_MaterialAndBucket _bLTP_MRP_SolidMaterial_TraySorted = new B_MaterialAndBucket();
-        private B_MaterialAndBucket _bLTP_MRP_HOPPER_MaterialBarcode = new B_MaterialAndBucket();
-        private B_Alarm _bSS_WeighingMachine_Alarm = new B_Alarm();
+        private B_LTP_MRP_SolidMaterial_TraySorted _bLTP_MRP_SolidMaterial_TraySorted = new B_LTP_MRP_SolidMaterial_TraySorted();
+        private B_LTP_MRP_HOPPER_MaterialBarcode _bLTP_MRP_HOPPER_MaterialBarcode = new B_LTP_MRP_HOPPER_MaterialBarcode();
+        private B_SS_WeighingMachine_Alarm _bSS_WeighingMachine_Alarm = new B_SS_WeighingMachine_Alarm();
 
 
         /// <summary>

@@ -1,4 +1,3 @@
-using AutoScale.Common;
 using AutoScale.Model;
 using Common;
 using DeviceServiceEx;

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using Common;
 using DeviceServiceEx;
 using OPC.FendaFen.Business.Common.SystemManage;
-using OPC.FendaFen.Business.CustomScale.DeviceItem;
 using OPC.FendaFen.Business.PropertyUI;
 using DeviceServiceEx.Device;
 using AutoScale.BLL;
@@ -20,11 +19,8 @@ using System.ComponentModel;
 using System.Threading;
 using System.Timers;
 using AutoScale.Model;
-using OPC.FendaFen.Business.PropertyItem;
-using OPC.FendaFen.Business.Common.DeviceManage;
 using NetPingIp;
 
-using OPC.FendaFen.Business.CustomScale.DeviceItem.DerivedFromItem;
 
 namespace OPC.FendaFen.Business.CustomMachine
 {

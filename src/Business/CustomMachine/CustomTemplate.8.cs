@@ -1,6 +1,5 @@
 using AutoScale.BLL;
 using AutoScale.BLL.Forms;
-using AutoScale.Common;
 using AutoScale.Model;
 using Common;
 using OPC.FendaFen.Business.Common;

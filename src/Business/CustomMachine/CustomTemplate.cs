@@ -2,7 +2,6 @@
 namespace OPC.FendaFen.Business.CustomMachine
 {
     using AutoScale.BLL;
-    using AutoScale.Common;
     using AutoScale.Model;
     using global::Common;
     using DeviceServiceEx;

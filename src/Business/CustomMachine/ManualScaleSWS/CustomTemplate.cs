@@ -11,7 +11,6 @@ using System.Windows.Data;
 using AutoScale.Model;
 using Common;
 using OPCClient;
-using OPC.FendaFen.Business.DeviceService;
 using OPC.FendaFen.Business.Common.SystemManage;
 using DeviceServiceEx;
 using System.Data;
