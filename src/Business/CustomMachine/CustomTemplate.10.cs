@@ -385,7 +385,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 {
                                     arrLog.Clear();
                                     arrLog.Add(e.Result.ToString());
-                                    Common.Log.GetIns().WriteReadmeLog(arrLog, Common.Log.LogType.ERROR);
+                                    QM.Log.Write.Wlof(arrLog, QM.Log.LogType.ERROR);
                                 }
                             }
                             catch (Exception)
