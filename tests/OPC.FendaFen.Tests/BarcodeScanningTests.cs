@@ -68,9 +68,10 @@ public class BarcodeScanningTests
     [Fact]
     public void MalformedPortSettingIsLoggedAndScanningGoesOn()
     {
-        var other = new BarcodeScanning(tanks, new SystemSetting { ScanBarcodeCOM = "COM3,fast,0,8,1" });
         string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", DateTime.Now.ToString("yyyyMMdd") + "_OPC.log");
-        Assert.Contains("FormatException", File.ReadAllText(log));
+        int before = File.Exists(log) ? File.ReadAllText(log).Length : 0;
+        var other = new BarcodeScanning(tanks, new SystemSetting { ScanBarcodeCOM = "COM3,fast,0,8,1" });
+        Assert.Contains("FormatException", File.ReadAllText(log).Substring(before));
 
         string state = null;
         other.ScanBarcodeComplete += (no, isAdd) => state = no + "," + isAdd;
