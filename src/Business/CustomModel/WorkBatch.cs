@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
 using System.ComponentModel;
-using AutoScale.Model;
 
 namespace OPC.FendaFen.Business.CustomModel
 {
@@ -251,16 +250,6 @@ namespace OPC.FendaFen.Business.CustomModel
             }
         }
 
-        /// <summary>
-        /// 本缸次各管道称量记录
-        /// </summary>
-        public List<WeighingRecordModel> listWeighingRecords { get; set; } = new List<WeighingRecordModel>();
-
-        /// <summary>
-        /// 本缸次托盘（手工）称量记录
-        /// </summary>
-        public WeighingRecordModel listWeighingRecordsTH { get; set; }
-
         public NextMeasuringEnum NextFlag { get; set; }
 
         public List<AlarmEnum> AlarmType { get; set; }
@@ -288,8 +277,6 @@ namespace OPC.FendaFen.Business.CustomModel
             ProductNo = "";
             WorkOrderNo = "";
             listOutBucketFormulas = new List<FormulaDetailModel>();
-            listWeighingRecords = new List<WeighingRecordModel>();
-            listWeighingRecordsTH = null;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using OPC.FendaFen.Business.PropertyUI.DProperty;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+using Common;
 using AutoScale.Model.ManualPC;
 
 namespace OPC.FendaFen.Business.CustomModel
