@@ -15,9 +15,9 @@ namespace AutoScale.BLL.Forms
     public class B_WorkOrder
     {
         /// <summary>
-        /// The recipe rows (FormulaDetailModel column names) of the open line orders (state 0 or
-        /// 1, no MachineCode), processing orders first, then in store order; DenseRank numbers the
-        /// orders. lineNo 0 takes the rows of every line.
+        /// The recipe rows (FormulaDetailModel column names) of the pending line orders (state 0,
+        /// no MachineCode) in store order; DenseRank numbers the orders. lineNo 0 takes the rows of
+        /// every line.
         /// </summary>
         public DataSet GetWorkOrder(int lineNo)
         {
@@ -28,8 +28,7 @@ namespace AutoScale.BLL.Forms
                     "LineNo", "ConduitNo", "BucketNo", "MaterialNo", "MaterialName", "SetValue", "Speed1", "Speed2", "Speed3", "Drop", "Inch", "Tolerance", "ActualValue" })
                     dt.Columns.Add(c);
                 int rank = 0;
-                foreach (DataRow wo in Store.Rows(ds, "WorkOrder").Where(r => Store.Int(r, "State") < 3 && Store.Text(r, "MachineCode") == "")
-                    .OrderByDescending(r => Store.Int(r, "State")))
+                foreach (DataRow wo in Store.Rows(ds, "WorkOrder").Where(r => Store.Int(r, "State") == 0 && Store.Text(r, "MachineCode") == ""))
                 {
                     rank++;
                     foreach (DataRow fd in Store.Rows(ds, "FormulaDetail").Where(r => Store.Text(r, "WorkOrderNo") == Store.Text(wo, "WorkOrderNo")
@@ -63,15 +62,16 @@ namespace AutoScale.BLL.Forms
         }
 
         /// <summary>
-        /// Sets the order's state (1 processing, 3 ended); false when there is no such order.
+        /// Sets the order's state (2 processing, 3 ended, 1 ended abnormally); workOrderNo "" sets
+        /// every processing order. False when there is no such order.
         /// </summary>
         public bool UpdateWorkOrderState(string workOrderNo, int state)
         {
             return Store.Run(true, ds =>
             {
-                DataRow wo = Store.WorkOrder(ds, workOrderNo);
-                if (wo != null) Store.Set(wo, "State", state);
-                return wo != null;
+                List<DataRow> orders = Store.Rows(ds, "WorkOrder").Where(r => workOrderNo == "" ? Store.Int(r, "State") == 2 : Store.Text(r, "WorkOrderNo") == workOrderNo).ToList();
+                foreach (DataRow wo in orders) Store.Set(wo, "State", state);
+                return orders.Count > 0;
             });
         }
 

@@ -17,7 +17,7 @@ namespace AutoScale.BLL
     public static class Store
     {
         /// <summary>
-        /// Tables and their columns. WorkOrder.State: 0 pending, 1 processing, 3 ended; an order
+        /// Tables and their columns. WorkOrder.State: 0 pending, 2 processing, 3 ended, 1 ended abnormally; an order
         /// with a MachineCode belongs to that manual scale. Weights are kg.
         /// </summary>
         private static readonly Dictionary<string, string[]> tables = new Dictionary<string, string[]>
