@@ -57,7 +57,7 @@ namespace OPC.FendaFen
                 }
 
                 // OPC 通道配置须在任何控件创建之前载入
-                OPCSystemSetting.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "OPCChannel.xml"));
+                OPCSystemSetting.IDeviceService = OPCSystemSetting.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "OPCChannel.xml"));
 
                 // 条码模板：第一个为完工条码，第二个为报错条码
                 List<PrintBarcode> printBarcodes;
@@ -78,6 +78,8 @@ namespace OPC.FendaFen
                 ct.MSWorkOrderBatchChangeEvent += ct_MSWorkOrderBatchChangeEvent;
                 // 插在按钮之前，按钮留在上层
                 PLCGrid.Children.Insert(0, ct);
+                // 启动按钮须在复位握手完成设置状态之前就位
+                ct.ApplyTemplate();
             }
             catch (Exception ex)
             {

@@ -293,17 +293,22 @@ namespace AutoScale.BLL.Forms
     }
 
     /// <summary>
-    /// 称重机报警: one alarm row for each raised or cleared alarm of a machine's bucket or scale.
+    /// 称重机报警: one alarm row for each raised or cleared alarm of a machine's bucket or scale;
+    /// obj is the batch weighing then (its WorkOrderNo and CurrentBatch), or null.
     /// </summary>
     public class B_SS_WeighingMachine_Alarm
     {
         public void AddAlarm(Enum alarmType, int bucketNo, int scaleNo, bool alarmFlag, string alarmNo, int machineId, object obj)
         {
+            Func<string, object> batch = name => obj == null || obj.GetType().GetProperty(name) == null ? null : obj.GetType().GetProperty(name).GetValue(obj, null);
             Store.AddAlarm(new AlarmModel
             {
-                AlarmCode = alarmNo,
+                AlarmCode = Convert.ToInt32(alarmType).ToString(),
+                AlarmMsg = alarmNo,
                 AlarmGroup = alarmType.ToString(),
-                AlarmNote = string.Format("Machine {0} Scale {1} Bucket {2} {3}", machineId, scaleNo, bucketNo, alarmFlag ? "ON" : "OFF")
+                AlarmNote = string.Format("Machine {0} Scale {1} Bucket {2} {3}", machineId, scaleNo, bucketNo, alarmFlag ? "ON" : "OFF"),
+                WorkOrderNo = (string)batch("WorkOrderNo"),
+                Batch = Convert.ToInt32(batch("CurrentBatch") ?? 0)
             });
         }
     }

@@ -50,9 +50,9 @@ namespace OPC.FendaFen.Business.CustomMachine
                 {
                     this.isPause = false;
                    IOPCGroupPause.GroupItemValues.FirstOrDefault(x => x.ClientHandle == 1).Value = value;
-                   // The group's current TransactionID is passed as the request handle, and the
-                   // completion handler compares against it to choose the new state.
-                   ResultInfo resultInfo = this.IOPCGroupPause.AsyncWrite(this.IOPCGroupPause.DeviceGroup.TransactionID);
+                   // The request handle is the group's TransactionID for a pause and TransactionID + 1
+                   // for a resume; the completion handler compares against it to choose the new state.
+                   ResultInfo resultInfo = this.IOPCGroupPause.AsyncWrite(this.IOPCGroupPause.DeviceGroup.TransactionID + (value ? 0 : 1));
                    if (!resultInfo.suceess)
                    {
                        this.isPause = true;

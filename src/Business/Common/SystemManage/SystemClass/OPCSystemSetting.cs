@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Xml.Linq;
 using DeviceServiceEx;
 using DeviceServiceEx.Device;
@@ -14,8 +12,8 @@ namespace OPC.FendaFen.Business.Common.SystemManage.SystemClass
         /// <summary> OPC设备服务包 </summary>
         public static IOPCServer IOPCServer = new IOPCServer();
 
-        /// <summary> OPC设备连接通道列表 </summary>
-        public static DeviceServiceEx.DeviceService IDeviceService = Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "OPCChannel.xml"));
+        /// <summary> OPC设备连接通道列表（启动时由 Load 读入） </summary>
+        public static DeviceServiceEx.DeviceService IDeviceService;
 
         /// <summary>
         /// 读取通道配置：Channel / Group / Item
