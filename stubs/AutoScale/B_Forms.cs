@@ -74,23 +74,6 @@ namespace AutoScale.BLL.Forms
                 return orders.Count > 0;
             });
         }
-
-        /// <summary>
-        /// An order can be ended when it exists and is not ended yet.
-        /// </summary>
-        public bool CanBeEndWorkOrder(string workOrderNo)
-        {
-            return Store.Run(false, ds =>
-            {
-                DataRow wo = Store.WorkOrder(ds, workOrderNo);
-                return wo != null && Store.Int(wo, "State") != 3;
-            });
-        }
-
-        public bool EndWorkOrder(string workOrderNo)
-        {
-            return UpdateWorkOrderState(workOrderNo, 3);
-        }
     }
 
     /// <summary>
@@ -243,16 +226,14 @@ namespace AutoScale.BLL.Forms
         }
 
         /// <summary>
-        /// Starts a re-weigh record of the scale, or (isUpdateEndTime) closes its last open one
-        /// with the result.
+        /// Starts an empty-bucket re-weigh record, or (isUpdateEndTime) closes the last open one.
         /// </summary>
         public void SaveScaleCheckDataToDB(ScaleCheckModel scm, bool isUpdateEndTime)
         {
             Store.Run(true, ds =>
             {
-                DataRow row = isUpdateEndTime ? Store.Rows(ds, "ScaleCheck").LastOrDefault(r => Store.Int(r, "ScaleNo") == scm.ScaleNo && Store.Text(r, "EndTime") == "") : null;
-                row = row ?? Store.Add(ds, "ScaleCheck", "ScaleNo", scm.ScaleNo, "StartTime", DateTime.Now.ToString("s"));
-                Store.Set(row, "WeighingValue", scm.WeighingValue);
+                DataRow row = isUpdateEndTime ? Store.Rows(ds, "ScaleCheck").LastOrDefault(r => Store.Text(r, "EndTime") == "") : null;
+                row = row ?? Store.Add(ds, "ScaleCheck", "StartTime", DateTime.Now.ToString("s"));
                 if (isUpdateEndTime) Store.Set(row, "EndTime", DateTime.Now.ToString("s"));
                 return true;
             });

@@ -56,14 +56,6 @@ namespace AutoScale.BLL
         {
             Store.AddAlarm(model);
         }
-
-        /// <summary>
-        /// The work order list is read afresh from the store's file on the next call.
-        /// </summary>
-        public static void RefreshWorkOrderList()
-        {
-            Store.FilePath = Store.FilePath;
-        }
     }
 }
 

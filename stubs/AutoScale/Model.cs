@@ -25,7 +25,6 @@ namespace AutoScale.Model
         /// </summary>
         public int IsError { get; set; }
         public int PrintError { get; set; }
-        public bool isPackAway { get; set; }
     }
 
     /// <summary>
@@ -75,12 +74,10 @@ namespace AutoScale.Model
     }
 
     /// <summary>
-    /// 空桶复秤 result of one scale
+    /// 空桶复秤 record
     /// </summary>
     public class ScaleCheckModel
     {
-        public int ScaleNo { get; set; }
-        public decimal WeighingValue { get; set; }
     }
 }
 

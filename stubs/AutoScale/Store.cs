@@ -31,7 +31,7 @@ namespace AutoScale.BLL
             { "Alarm", new[] { "AlarmCode", "AlarmMsg", "AlarmGroup", "AlarmNote", "WorkOrderNo", "Batch", "AlarmTime" } },
             { "BarcodeSeries", new[] { "SeriesKey", "LastNo" } },
             { "Shift", new[] { "ShiftNo", "StartTime" } },
-            { "ScaleCheck", new[] { "ScaleNo", "WeighingValue", "StartTime", "EndTime" } }
+            { "ScaleCheck", new[] { "StartTime", "EndTime" } }
         };
 
         private static readonly object sync = new object();

@@ -17,9 +17,9 @@ namespace Common
         public enum LogType
         {
             ALL, Barcode, CustomErrorLog, CustomException, DataBase, DataBaseLog, Debug, DEBUG_BASICFUNCTION,
-            DeviceException, DeviceOperation, Error, ERROR, Exception, FENDAFEN, FendaFen, FendaFenBusiness,
-            FormulaWrite, LOGIC, MAIN, MESServer, NORMAL, Notify, OPC, OPCLog, OPCServer, OTHER, plc, PLCData,
-            PLCFendaFenBusiness, ProductionLog, ReadmeFendaFenBusiness, Run, ServerState, Special, SYSTEM,
+            DeviceException, DeviceOperation, Error, ERROR, Exception, FENDAFEN, FendaFen,
+            LOGIC, MAIN, NORMAL, Notify, OPC, OPCLog, OPCServer, OTHER, plc, PLCData,
+            PLCFendaFenBusiness, ProductionLog, ReadmeFendaFenBusiness, ServerState, Special, SYSTEM,
             systemconfig, UpdateDisplayLog, Warn, Warning, Watch, Weighing
         }
 

@@ -64,9 +64,6 @@ namespace DeviceServiceEx.Device
         public bool Write { get; set; }
         public int Sort { get; set; }
         public int UpdateRate { get; set; }
-
-        /// <summary>The ClientHandles of all items.</summary>
-        public int[] GetItemHandle() { return ListItems.Select(i => i.ClientHandle).ToArray(); }
     }
 
     /// <summary>A device connection (PLC) with its groups.</summary>

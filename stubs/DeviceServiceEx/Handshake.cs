@@ -181,7 +181,6 @@ namespace DeviceServiceEx.Handshake
         private readonly object sync = new object();
         private bool deviceValue;
 
-        public string Name { get; set; }
         public event DeviceActionEventArgs DeviceActionComplete;
 
         /// <summary>DeviceActionComplete is raised only when the value changes.</summary>

@@ -57,7 +57,7 @@ namespace DeviceServiceEx
 
         public IMonitorDevice CreateMonitor(string name)
         {
-            return new MonitorDevice { Name = name };
+            return new MonitorDevice();
         }
 
         /// <summary>An own copy of the channel's group, with full item IDs "channel.ItemID".</summary>
@@ -85,12 +85,8 @@ namespace DeviceServiceEx
         void AsyncWrite(Item[] items, object requestHandle);
         ResultInfo AsyncWrite();
         ResultInfo AsyncWrite(int requestHandle);
-        /// <summary>Writes values[k] to the item with ClientHandle clientHandle + k.</summary>
-        void AsyncWrite(int clientHandle, int[] values, object requestHandle);
         /// <summary>Reads the items (null = whole group).</summary>
         void AsyncRead(Item[] items, object requestHandle);
-        /// <summary>Writes values[k] (the last one when fewer) to the items with handles[k] (null = all).</summary>
-        void WriteValues(int[] handles, object[] values, object requestHandle);
         /// <summary>Sends all current values to the data-change handler again.</summary>
         void Refresh();
         /// <summary>Sets every item's value back to 0.</summary>
@@ -191,20 +187,10 @@ namespace DeviceServiceEx
             return new ResultInfo { suceess = accepted };
         }
 
-        public void AsyncWrite(int clientHandle, int[] values, object requestHandle)
-        {
-            AsyncWrite(values.Select((v, k) => new Item { ClientHandle = clientHandle + k, Value = v }).ToArray(), requestHandle);
-        }
-
         public void AsyncRead(Item[] items, object requestHandle)
         {
             Item[] which = items ?? DeviceGroup.ListItems.ToArray();
             serial.Post(() => AsyncReadComplete?.Invoke(Read(which), requestHandle));
-        }
-
-        public void WriteValues(int[] handles, object[] values, object requestHandle)
-        {
-            AsyncWrite((handles ?? DeviceGroup.GetItemHandle()).Select((h, k) => new Item { ClientHandle = h, Value = values[Math.Min(k, values.Length - 1)] }).ToArray(), requestHandle);
         }
 
         public void Refresh()

@@ -15,12 +15,8 @@ static int put(const char *fmt, const char *a, const char *b, const char *c)
 
 int openport(const char *name) { port = fopen(name, "a"); return port ? 0 : -1; }
 int closeport(void) { if (!port) return -1; fclose(port); port = 0; return 0; }
-int about(void) { return 0; }
 int clearbuffer(void) { return put("CLS", 0, 0, 0); }
 int sendcommand(const char *cmd) { return put("%s", cmd, 0, 0); }
-int formfeed(void) { return put("FORMFEED", 0, 0, 0); }
-int nobackfeed(void) { return put("SET TEAR OFF", 0, 0, 0); }
-int downloadpcx(const char *file, const char *name) { return put("DOWNLOAD \"%s\",\"%s\"", file, name, 0); }
 int printlabel(const char *sets, const char *copies) { return put("PRINT %s,%s", sets, copies, 0); }
 
 int setup(const char *w, const char *h, const char *speed, const char *density,
@@ -37,14 +33,6 @@ int barcode(const char *x, const char *y, const char *type, const char *h, const
 {
     if (!port) return -1;
     fprintf(port, "BARCODE %s,%s,\"%s\",%s,%s,%s,%s,%s,\"%s\"\n", x, y, type, h, readable, rotation, narrow, wide, code);
-    return 0;
-}
-
-int printerfont(const char *x, const char *y, const char *font, const char *rotation,
-                const char *xmul, const char *ymul, const char *content)
-{
-    if (!port) return -1;
-    fprintf(port, "TEXT %s,%s,\"%s\",%s,%s,%s,\"%s\"\n", x, y, font, rotation, xmul, ymul, content);
     return 0;
 }
 

@@ -209,17 +209,6 @@ namespace OPC.FendaFen.Business.Common.SystemManage.SystemClass
         }
 
         /// <summary>
-        /// PC 报警信号重复写入前的等待时间（毫秒）
-        /// </summary>
-        private int _RepeatWriteDelay;
-
-        public int RepeatWriteDelay
-        {
-            get { return _RepeatWriteDelay; }
-            set { _RepeatWriteDelay = value; }
-        }
-
-        /// <summary>
         /// 启用固体物料托盘分拣：料桶物料取自托盘库存，否则取自料斗条码库存
         /// </summary>
         private bool _EnableSolidMaterial_TraySorted;
