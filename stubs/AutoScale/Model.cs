@@ -25,6 +25,10 @@ namespace AutoScale.Model
         /// </summary>
         public int IsError { get; set; }
         public int PrintError { get; set; }
+        /// <summary>
+        /// false until the record is archived
+        /// </summary>
+        public bool isPackAway { get; set; }
     }
 
     /// <summary>

@@ -364,18 +364,18 @@ namespace OPC.FendaFen.Business.CustomMachine
                     else
                     {
                         workOrder.EndWorkOrder(this.dialogState.sWorkOrderNo);
-                        // The list is refreshed before WorkOrderBarcodePrintEvent is raised, so
-                        // listeners see the order already ended.
+                        // The list is refreshed before WorkOrderEnd is raised, so listeners see
+                        // the order already ended.
                         B_MainForm.RefreshWorkOrderList();
-                        if (this.owner.op != null) this.owner.op(this.dialogState.sWorkOrderNo);
+                        if (this.owner.WorkOrderEnd != null) this.owner.WorkOrderEnd(this.dialogState.sWorkOrderNo);
                     }
                 };
                 this.dialogState.onLineMSMsg.WorkOrderStartEvent += this.StartWorkOrder;
                 this.dialogState.onLineMSMsg.WorkOrderPrintBarcodeEvent += () =>
                 {
-                    // Printing the barcode raises the same WorkOrderBarcodePrintEvent without
-                    // ending the order in the database.
-                    if (this.owner.op != null) this.owner.op(this.dialogState.sWorkOrderNo);
+                    // Printing the barcode raises the same WorkOrderEnd event without ending the
+                    // order in the database.
+                    if (this.owner.WorkOrderEnd != null) this.owner.WorkOrderEnd(this.dialogState.sWorkOrderNo);
                 };
                 // All handlers are attached first, because ShowDialog blocks until the dialog
                 // closes.

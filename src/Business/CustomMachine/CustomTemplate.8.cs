@@ -269,14 +269,33 @@ namespace OPC.FendaFen.Business.CustomMachine
                 //启用线程同步添加历史记录数据
                 using (var bck = new System.ComponentModel.BackgroundWorker())
                 {
-                    // With no DoWork handler the worker completes at once. When the worker is
-                    // started from the UI thread, this handler runs on the UI thread.
+                    // Runs on a thread-pool thread. listWeighingRecords must not be null; null
+                    // entries in it are skipped.
+                    bck.DoWork += (send, args) =>
+                    {
+                        foreach (WeighingRecordModel weighingRecordModel in StartQueueWorkBatch.listWeighingRecords)
+                        {
+                            if (weighingRecordModel != null)
+                            {
+                                weighingRecordModel.isPackAway = false;
+                            }
+                        }
+
+                        if (StartQueueWorkBatch.listWeighingRecordsTH != null)
+                        {
+                            StartQueueWorkBatch.listWeighingRecordsTH.isPackAway = false;
+                        }
+                    };
+
+                    // RunWorkerCompleted fires even when DoWork throws. args.Error is not read, so
+                    // PackAwayWorkOrder still runs. When the worker is started from the UI thread,
+                    // this handler runs on the UI thread.
                     bck.RunWorkerCompleted += (send, args) =>
                     {
                         this.SaveWeighingRecord(workOrderCompletionBarcodeModel, StartQueueWorkBatch);
                     };
                     // Leaving the using block disposes the worker but does not stop work already
-                    // started.
+                    // started. Exceptions in DoWork never reach the surrounding catch.
                     bck.RunWorkerAsync();
                 }
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
 using System.ComponentModel;
+using AutoScale.Model;
 
 namespace OPC.FendaFen.Business.CustomModel
 {
@@ -249,6 +250,16 @@ namespace OPC.FendaFen.Business.CustomModel
                 OnPropertyChanged("BatchAlarm");
             }
         }
+
+        /// <summary>
+        /// 本缸次各管道称量记录
+        /// </summary>
+        public List<WeighingRecordModel> listWeighingRecords { get; set; } = new List<WeighingRecordModel>();
+
+        /// <summary>
+        /// 本缸次托盘（手工）称量记录
+        /// </summary>
+        public WeighingRecordModel listWeighingRecordsTH { get; set; }
 
         public NextMeasuringEnum NextFlag { get; set; }
 

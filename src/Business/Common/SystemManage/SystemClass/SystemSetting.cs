@@ -1,3 +1,5 @@
+using Common;
+
 namespace OPC.FendaFen.Business.Common.SystemManage.SystemClass
 {
     /// <summary>
