@@ -76,6 +76,8 @@ namespace OPC.FendaFen
                     ct = new AScaleForABarrels(printBarcodes[0], printBarcodes[1], systemSetting);
                 }
                 ct.MSWorkOrderBatchChangeEvent += ct_MSWorkOrderBatchChangeEvent;
+                // PLC 报警文本
+                txtAlarm.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("ErrorMassage") { Source = ct.Alarm });
                 // 插在按钮之前，按钮留在上层
                 PLCGrid.Children.Insert(0, ct);
                 // 启动按钮须在复位握手完成设置状态之前就位

@@ -20,7 +20,9 @@ using System.Threading;
 using System.Timers;
 using AutoScale.Model;
 using NetPingIp;
-
+#if OTHER_VARIANT // 另一版本的下载单元队列，只在那个版本里
+using OPC.FendaFen.Business.CustomScale.FendaFenController;
+#endif
 
 namespace OPC.FendaFen.Business.CustomMachine
 {
@@ -508,6 +510,27 @@ namespace OPC.FendaFen.Business.CustomMachine
                         ManualMeasuringSignalWrite(false, ManualMeasuringSignal);
 
                         winManualMode.ActionCountdown(ManualMeasuringSignal);
+#if OTHER_VARIANT // 另一版本的配方下载单元：UnitInfo、Global.MainProductInfo 和 FendaFenController 只在那个版本里，不编译
+                        //配方换行需要等待必要数据写入完成后执行
+                        if (ManualMeasuringSignal == SystemEnum.ManualMeasuringSignal.DownloadManualFormulaSignal)
+                        {
+                          
+                            // The download unit is queued only after the hold time has passed and
+                            // the reset has been issued, not after the reset is confirmed. BatchID
+                            // and ID are read from Global.MainProductInfo at this moment, not when
+                            // the flag was first written.
+                            UnitInfo unitInfo1 = new UnitInfo()
+                            {
+                                Unit = AutoScale.BLL.SystemManager.DeviceEnum.Unit.DownloadAgingGlue,
+                                BatchID = Global.MainProductInfo.BatchID,
+                                MaterialManageID = Global.MainProductInfo.ID,
+                                WorkflowType = AutoScale.BLL.SystemManager.DeviceEnum.WorkflowType.Template,
+                                OperType = AutoScale.BLL.SystemManager.DeviceEnum.OperationBehavior.Download
+                            };
+
+                            FendaFenController.WeightController.Ins.AddUnitInfoList(unitInfo1);
+                        }
+#endif
                     };
                     bw.RunWorkerAsync();
                 }

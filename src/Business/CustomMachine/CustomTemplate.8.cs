@@ -389,7 +389,7 @@ namespace OPC.FendaFen.Business.CustomMachine
 
 
                         // A null data set throws here on the worker thread. The error lands in
-                        // args.Error, which the empty completion handler does not read.
+                        // args.Error, which the completion handler does not read.
                         if (ds.Tables.Count > 0)
                         {
                             System.Type t = bucketRealValueNotify.BucketParameterNotify.GetType();
