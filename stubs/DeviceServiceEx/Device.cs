@@ -35,7 +35,6 @@ namespace DeviceServiceEx.Device
                 double d;
                 return double.TryParse(Convert.ToString(Value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? (int)d : 0;
             }
-            set { Value = value; }
         }
 
         internal Item Copy() { return (Item)MemberwiseClone(); }

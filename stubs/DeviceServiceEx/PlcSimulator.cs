@@ -70,14 +70,6 @@ namespace DeviceServiceEx.Device
             ValueChanged?.Invoke(itemId);
         }
 
-        /// <summary>Sets a PLC-side value by group name and ClientHandle of the channel's configuration,
-        /// e.g. SetValue(channel, "RealTime", 1, true) for the formula handshake's Start bit.</summary>
-        public static void SetValue(Channel<Group<Item>> channel, string groupName, int clientHandle, object value)
-        {
-            Item item = channel.ListItems.First(g => g.Name == groupName).ListItems.First(i => i.ClientHandle == clientHandle);
-            SetValue(channel.Name + "." + item.ItemID, value);
-        }
-
         /// <summary>A write from the PC: stores the value and lets the PLC answer handshakes.</summary>
         internal static bool Write(string itemId, object value)
         {

@@ -5,6 +5,7 @@ using DeviceServiceEx;
 using DeviceServiceEx.Device;
 using DeviceServiceEx.NetWork.ReceiveEvent;
 using NetPingIp;
+using NetRsDevice;
 using OPC.FendaFen.Business.Common.SystemManage;
 using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 using OPC.FendaFen.Business.CustomModel;

@@ -13,6 +13,7 @@ using OPC.FendaFen.Business.PropertyUI;
 using OPC.FendaFen.Business.CustomModel;
 using OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 using OPC.FendaFen.Business.Common.SystemManage.SystemEnum;
+using NetRsDevice;
 using OPC.FendaFen.Business.Common;
 using LogType = Common.Log.LogType;
 

@@ -3,6 +3,7 @@ namespace OPC.FendaFen.Business.CustomMachine
 {
     using AutoScale.BLL;
     using AutoScale.Model;
+    using AutoScale.Model.ManualPC;
     using global::Common;
     using DeviceServiceEx;
     using DeviceServiceEx.Device;

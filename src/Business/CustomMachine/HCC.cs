@@ -5,6 +5,7 @@ using OPC.FendaFen.Business.Common.SystemManage;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using SystemClass = OPC.FendaFen.Business.Common.SystemManage.SystemClass;
 
 namespace OPC.FendaFen.Business.CustomMachine {
 
@@ -39,7 +40,7 @@ namespace OPC.FendaFen.Business.CustomMachine {
             this.groupName = groupName;
             // The server is read from the system settings when the control is constructed, so it
             // must be set up before any HCC is created.
-            this.IOPCServer = Common.SystemManage.SystemClass.OPCSystemSetting.IOPCServer;
+            this.IOPCServer = SystemClass.OPCSystemSetting.IOPCServer;
             InitLoadSystemRun();
         }
         static HCC() {

@@ -145,9 +145,6 @@ namespace OPC.FendaFen.Business.CustomModel
             ISFailureBarrel = false;
             WorkOrderMeasuring = WorkOrderMeasuring.IDEL;
             listOutBucketFormulas = null;
-            listFormulaDetails.Clear();
-            Barcode = "";
-            WeighingValue = 0;
         }
     }
 }

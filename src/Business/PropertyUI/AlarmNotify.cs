@@ -3,6 +3,8 @@ using System.Windows;
 using OPC.FendaFen.Business.Common;
 using System.ComponentModel;
 using System.Collections.Generic;
+using AutoScale.Model;
+using AutoScale.BLL;
 using Common;
 using OPC.FendaFen.Business.Common.SystemManage;
 using SystemEnum = OPC.FendaFen.Business.Common.SystemManage.SystemEnum;

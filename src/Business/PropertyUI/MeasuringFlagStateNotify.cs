@@ -6,7 +6,7 @@ namespace OPC.FendaFen.Business.PropertyUI
     /// <summary>
     /// 料斗投料中状态通知
     /// </summary>
-    public class MeasuringFlagStateNotify : INotifyPropertyChanged, IDisposable
+    public class MeasuringFlagStateNotify : INotifyPropertyChanged
     {
         #region 通知
         public event PropertyChangedEventHandler PropertyChanged;
@@ -284,10 +284,5 @@ namespace OPC.FendaFen.Business.PropertyUI
         /// </summary>
         public String WorkOrderNo_24 { get { return _WorkOrderNo_24; } set { _WorkOrderNo_24 = value; OnPropertyChanged("WorkOrderNo_24"); } }
         #endregion
-
-        public void Dispose()
-        {
-
-        }
     }
 }
