@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using AutoScale.Model;
 
@@ -226,17 +225,12 @@ namespace AutoScale.BLL.Forms
         }
 
         /// <summary>
-        /// Starts an empty-bucket re-weigh record, or (isUpdateEndTime) closes the last open one.
+        /// Records an empty-bucket re-weigh (its only caller reports it when done).
         /// </summary>
         public void SaveScaleCheckDataToDB(ScaleCheckModel scm, bool isUpdateEndTime)
         {
-            Store.Run(true, ds =>
-            {
-                DataRow row = isUpdateEndTime ? Store.Rows(ds, "ScaleCheck").LastOrDefault(r => Store.Text(r, "EndTime") == "") : null;
-                row = row ?? Store.Add(ds, "ScaleCheck", "StartTime", DateTime.Now.ToString("s"));
-                if (isUpdateEndTime) Store.Set(row, "EndTime", DateTime.Now.ToString("s"));
-                return true;
-            });
+            string now = DateTime.Now.ToString("s");
+            Store.Run(true, ds => Store.Add(ds, "ScaleCheck", "StartTime", now, "EndTime", now));
         }
     }
 
@@ -295,13 +289,13 @@ namespace AutoScale.BLL.Forms
     }
 
     /// <summary>
-    /// 料仓库存 (tray-sorted solid material): BucketNo, PartNo, Qty of the machine's bins.
+    /// 料仓库存 (tray-sorted solid material): BucketNo, PartNo of the machine's bins.
     /// </summary>
     public class B_LTP_MRP_SolidMaterial_TraySorted
     {
         public DataSet GetMaterialStockList(int machineId)
         {
-            return Store.Run(false, ds => Store.Table(Store.Rows(ds, "Bucket").Where(r => Store.Int(r, "MachineID") == machineId), "BucketNo", "PartNo", "Qty"));
+            return new B_MaterialAndBucket().GetMaterialBuckets(machineId);
         }
     }
 
