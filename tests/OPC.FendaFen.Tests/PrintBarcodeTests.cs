@@ -37,6 +37,13 @@ public class PrintBarcodeTests
     }
 
     [Fact]
+    public void PortThatCannotOpenIsReported()
+    {
+        string port = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "port");
+        Assert.Throws<InvalidOperationException>(() => Label(port).TSCBarcodePrint());
+    }
+
+    [Fact]
     public void QRCodeReplacesTheBarcodesAndEscapesQuotes()
     {
         string port = Path.GetTempFileName();

@@ -106,7 +106,10 @@ namespace OPC.FendaFen.Business.Common.SystemManage
             {
                 // PrintName is used as the port, which is the value shown as the printer's "print
                 // to this port" setting.
-                BaseTSCPrint.openport(PrintName);
+                if (BaseTSCPrint.openport(PrintName) < 0)
+                {
+                    throw new InvalidOperationException("Cannot open printer port: " + PrintName);
+                }
                 if (printSetup != null)
                 {
                     BaseTSCPrint.setup(printSetup.Width, printSetup.Height, printSetup.Speed, printSetup.Density, printSetup.Sensor, printSetup.Vertical, printSetup.Pchar);
