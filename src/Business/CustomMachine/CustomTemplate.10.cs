@@ -640,7 +640,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                             Common.Log.GetIns().WriteReadmeLog(arrLog, Common.Log.LogType.FendaFen, MSStationName);
 
                             /******记录微磅数据***********/
-                            workOrderCompletionBarcodeModel.listWeighingRecordModels.Clear();
+                            if (workOrderCompletionBarcodeModel.listWeighingRecordModels != null) workOrderCompletionBarcodeModel.listWeighingRecordModels.Clear();
                             workOrderCompletionBarcodeModel.listWeighingRecordModels = new List<WeighingRecordModel>();
                             b_WeighingRecord.AddWeighingRecord(workOrderCompletionBarcodeModel, true);
                             arrLog.Clear();
