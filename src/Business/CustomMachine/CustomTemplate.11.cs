@@ -169,7 +169,8 @@ namespace OPC.FendaFen.Business.CustomMachine
                             PrintBarcode(workOrderCompletionBarcodeModel);
 
                             //记录完工称重批次信息，并删除计量项和批次的关联数据
-                            workOrderCompletionBarcodeModel.listWeighingRecordModels.Clear();
+                            if (workOrderCompletionBarcodeModel.listWeighingRecordModels != null)
+                                workOrderCompletionBarcodeModel.listWeighingRecordModels.Clear();
                             // Printing comes first so the barcode still sees the fendafen
                             // records. The model passed to AddWeighingRecord then carries only the
                             // manual-scale records.
