@@ -284,6 +284,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                 try
                 {
                     bool isSaved = b_WeighingRecord.AddWeighingRecord(workOrderCompletionBarcodeModel);
+                    args.Result = isSaved;
                 }
                 catch (Exception ex)
                 {
@@ -294,6 +295,14 @@ namespace OPC.FendaFen.Business.CustomMachine
             // logs its own exceptions.
             worker.RunWorkerCompleted += (send, args) =>
             {
+                if (!(args.Result is bool && (bool)args.Result))
+                {
+                    arrLog = new ArrayList();
+                    arrLog.Add("称量数据保存失败");
+                    Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Watch);
+                    worker.Dispose();
+                    return;
+                }
                 try
                 {
                     arrLog = new ArrayList();
