@@ -746,8 +746,6 @@ namespace OPC.FendaFen.Business.CustomMachine
 
                         IOPCGroupPCControlReset.AsyncWrite(IOPCGroupPCControlReset.DeviceGroup.ListItems.ToArray(), IOPCGroupPCControlReset.DeviceGroup.TransactionID);
 
-                        isPCControlReset = false;
-
                         arrLog = new System.Collections.ArrayList();
                         arrLog.Add("复归初始化所有点位结束");
                         global::Common.Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.ALL);
