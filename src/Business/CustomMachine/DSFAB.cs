@@ -744,7 +744,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                     {
                         if (ManualScale != null)
                         {
-                            if (TankNo - systemSetting.ScaleNum == ManualScale.ScaleConduitSerialNo)
+                            if (TankNo - systemSetting.ScaleNum * systemSetting.EachScaleBucketNum == ManualScale.ScaleConduitSerialNo)
                             {
                                 ONS_ManualSignalWrite(2, false, ManualMeasuringSignal.StartTheManualMeasurement);
                                 OnS_GetTankActualValue(2, TankNo - systemSetting.ScaleNum * systemSetting.EachScaleBucketNum);
@@ -825,14 +825,17 @@ namespace OPC.FendaFen.Business.CustomMachine
                             }
                             ObjWoBatch.ActualTotalValue = (decimal)(double)tempWoBatch.listBucketFormulas.Where(c => c.ConduitSerialNo <= systemSetting.ScaleNum * systemSetting.EachScaleBucketNum + itemKey).Sum(s => s.ActualValue * 1000);
                             // A real-time weighing record is added for each reported bucket that
-                            // has a matching batch on its slot.
-                            WeighingRecordModel WeighingRecordModel = new WeighingRecordModel();
-                            WeighingRecordModel.WorkOrderNo = tempWoBatch.WorkOrderNo;
-                            WeighingRecordModel.Batch = tempWoBatch.CurrentBatch;
-                            WeighingRecordModel.ChannelNo = BucketF.ConduitNo;
-                            WeighingRecordModel.MaterialNo = BucketF.MaterialNo;
-                            WeighingRecordModel.WeighingValue = (decimal)(double)dicValue[itemKey];
-                            AddRealTimeWeighingRecord(WeighingRecordModel);
+                            // has a matching batch and formula row on its slot.
+                            if (BucketF != null)
+                            {
+                                WeighingRecordModel WeighingRecordModel = new WeighingRecordModel();
+                                WeighingRecordModel.WorkOrderNo = tempWoBatch.WorkOrderNo;
+                                WeighingRecordModel.Batch = tempWoBatch.CurrentBatch;
+                                WeighingRecordModel.ChannelNo = BucketF.ConduitNo;
+                                WeighingRecordModel.MaterialNo = BucketF.MaterialNo;
+                                WeighingRecordModel.WeighingValue = (decimal)(double)dicValue[itemKey];
+                                AddRealTimeWeighingRecord(WeighingRecordModel);
+                            }
                         }
                     }
                     else
