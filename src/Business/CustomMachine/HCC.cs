@@ -70,6 +70,9 @@ namespace OPC.FendaFen.Business.CustomMachine {
         }
 
         private void btnHCCC_Click(object sender, RoutedEventArgs e) {
+            if (IPLCRequestHandshake == null) {
+                InitLoadSystemRun();
+            }
             if (IPLCRequestHandshake != null) {
                 IPLCRequestHandshake.ReceiveOFF();
             }
@@ -77,6 +80,9 @@ namespace OPC.FendaFen.Business.CustomMachine {
 
         private void btnHCC_Click(object sender, RoutedEventArgs e) {
             try {
+                if (IPLCRequestHandshake == null) {
+                    InitLoadSystemRun();
+                }
                 if (IPLCRequestHandshake != null) {
                     IPLCRequestHandshake.ReceiveON();
                 }
@@ -86,8 +92,8 @@ namespace OPC.FendaFen.Business.CustomMachine {
         }
 
         /// <summary>
-        /// Runs once from the constructor. If creating the handshake throws, the field stays null
-        /// and both buttons do nothing for the life of the control.
+        /// Runs from the constructor, and again from a button click while the handshake is null.
+        /// If creating the handshake throws, the field stays null and that click does nothing.
         /// </summary>
         private void InitLoadSystemRun() {
             try {
