@@ -1170,6 +1170,7 @@ namespace OPC.FendaFen.Business.CustomMachine.ManualScaleSWS
                                 arrLog.Add("准备保存称量数据");
                                 global::Common.Log.GetIns().WriteReadmeLog(arrLog, global::Common.Log.LogType.OPCLog);
                                 bool isSave = b_WeighingRecord.AddWeighingRecord(workOrderCompletionBarcodeModel);
+                                args.Result = isSave;
 
                             }
                             catch (Exception e)
@@ -1186,6 +1187,13 @@ namespace OPC.FendaFen.Business.CustomMachine.ManualScaleSWS
                                 #region UI更新完成后
                                 try
                                 {
+                                    if (!(args.Result is bool) || !(bool)args.Result)
+                                    {
+                                        arrLog = new ArrayList();
+                                        arrLog.Add("称量数据保存失败");
+                                        global::Common.Log.GetIns().WriteReadmeLog(arrLog, global::Common.Log.LogType.OPCLog);
+                                        return;
+                                    }
                                     arrLog = new ArrayList();
                                     arrLog.Add("称量数据保存成功");
                                     global::Common.Log.GetIns().WriteReadmeLog(arrLog, global::Common.Log.LogType.OPCLog);
