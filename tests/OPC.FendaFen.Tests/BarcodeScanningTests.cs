@@ -17,9 +17,11 @@ public class BarcodeScanningTests
     private readonly BarcodeScanning scanning;
     private readonly List<string> completed = new List<string>();
 
+    private readonly string dir;
+
     public BarcodeScanningTests()
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         string file = Path.Combine(dir, "Store.xml");
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Store.xml"), file);
@@ -46,6 +48,22 @@ public class BarcodeScanningTests
         Assert.Equal(102, added);
         // Booked now: the same label checks as already booked (92).
         Assert.Equal("92,False", Scan("B0020001"));
+    }
+
+    [Fact]
+    public void BookingThatFailsIsNotReportedAsAdded()
+    {
+        int added = 0;
+        scanning.AddBarcodeComplete += (state, obj) => added = state;
+        int scans = completed.Count + 1;
+        Scan("X-UNKNOWN");
+        // The store is loaded; with its folder gone, saving the booking fails.
+        Directory.Delete(dir, true);
+        tanks.TankNotify_NO_02.BucketNoLock = true;
+
+        scanning.netBarcode_DataReceived(null, "B0020001");
+        Assert.Equal(0, added);
+        Assert.Equal(scans, completed.Count);
     }
 
     [Fact]

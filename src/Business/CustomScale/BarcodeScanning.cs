@@ -493,8 +493,8 @@ namespace OPC.FendaFen.Business.CustomScale
         }
 
         /// <summary>
-        /// Books the barcode under the current operator. Failures are only logged, so the caller
-        /// still reports the scan as added.
+        /// Books the barcode under the current operator. Failures are logged and rethrown, so the
+        /// caller does not report the scan as added.
         /// </summary>
         private void AddBarcodeToBucket(string data)
         {
@@ -508,6 +508,7 @@ namespace OPC.FendaFen.Business.CustomScale
             catch (Exception ex)
             {
                 Log.GetIns().WriteErrorLog(ex, Log.LogType.Weighing);
+                throw;
             }
         }
 
