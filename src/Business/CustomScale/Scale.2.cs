@@ -386,6 +386,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     isFormulaWrite = true;
                     return;
                 }
+                isFormulaWrite = false;
 
                 Task op = new Task(() =>
                 {
@@ -404,6 +405,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     }
                     catch (Exception ex)
                     {
+                        isFormulaWrite = true;
                         Log.GetIns().WriteErrorLog(ex, Log.LogType.数据库交换);
                     }
                 });
@@ -825,26 +827,10 @@ namespace OPC.FendaFen.Business.CustomScale
                         }
                     };
                     // RunWorkerCompleted runs when DoWork returns, which is right after AsyncWrite
-                    // is issued, not when the PLC confirms. So this log line and akq are separate
-                    // from the ones in IOPCGroupNextMeasuringFlag_AsyncWriteComplete.
+                    // is issued, not when the PLC confirms. So success is logged and akq is raised
+                    // only in IOPCGroupNextMeasuringFlag_AsyncWriteComplete.
                     oBackgroundWorker.RunWorkerCompleted += delegate
                     {
-                        try
-                        {
-                            isNextMeasuringFlag = true;
-                            arrLog = new ArrayList
-                            {
-                                "下一次计量旗标写入成功"
-                            };
-                            Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, global::Common.TypeHelper.GetIns().GetDescription<LogTypeEnum>(LogTypeEnum.NextMeasurementFlag));
-
-                            if (this.akq != null) akq();
-                        }
-                        catch (Exception ex)
-                        {
-                            isNextMeasuringFlag = true;
-                            Log.GetIns().WriteErrorLog(ex, Log.LogType.数据库交换);
-                        }
                     };
                     oBackgroundWorker.RunWorkerAsync();
                 }
