@@ -101,7 +101,7 @@ namespace OPC.FendaFen.Business.CustomScale {
                         OPCGroupConduitWeighing[i].DataChange = Group.DataChange;
                         OPCGroupConduitWeighing[i].Read = Group.Read;
                         OPCGroupConduitWeighing[i].Sort = Group.Sort;
-                        OPCGroupConduitWeighing[i].TransactionID = Group.TransactionID;
+                        OPCGroupConduitWeighing[i].TransactionID = i;
                         OPCGroupConduitWeighing[i].UpdateRate = Group.UpdateRate;
                         OPCGroupConduitWeighing[i].Write = Group.Write;
                         Item item = new Item();
@@ -575,7 +575,6 @@ namespace OPC.FendaFen.Business.CustomScale {
                         IOPCGroupPCControlReset.DeviceGroup.ListItems.ForEach(v => v.Value = "0");
                         IOPCGroupPCControlReset.AsyncWrite(IOPCGroupPCControlReset.DeviceGroup.ListItems.ToArray(), IOPCGroupPCControlReset.DeviceGroup.TransactionID);
 
-                        isPCControlReset = false;
                         arrLog = new ArrayList();
                         arrLog.Add("复归初始化所有点位结束");
                         Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.E5_自定义, LogTypeName);
