@@ -112,8 +112,8 @@ namespace OPC.FendaFen.Business.CustomScale
                     // value is sent.
                     Task task = new Task(() =>
                     {
-                        // The gate stays closed from here until the write-complete handler or
-                        // MScaleReset sets it back to true.
+                        // The gate stays closed from here until the write-complete handler, a
+                        // faulted task or MScaleReset sets it back to true.
                         isAuto_Manual = false;
 
                         OPCGroupValueList.PCValue.PCControlAuto_Manual = value ? "1" : "0";
@@ -123,6 +123,7 @@ namespace OPC.FendaFen.Business.CustomScale
                         // handler compares against.
                         IOPCGroupAuto_Manual.AsyncWrite(OPCGroupValueList.PCValue.GetItemList(), IOPCGroupAuto_Manual.DeviceGroup.TransactionID);
                     });
+                    task.ContinueWith(t => { isAuto_Manual = true; Log.GetIns().WriteErrorLog(t.Exception, Log.LogType.ERR); }, TaskContinuationOptions.OnlyOnFaulted);
                     task.Start();
                 }
                 else
@@ -162,9 +163,9 @@ namespace OPC.FendaFen.Business.CustomScale
                 }
                 else
                 {
-                    // A handle equal to the group's current TransactionID is taken to mean the
-                    // value true was written; any other handle means false.
-                    if (trannactionId == IOPCGroupAuto_Manual.DeviceGroup.TransactionID)
+                    // The value last set for the auto/manual node tells whether true or false
+                    // was written.
+                    if (OPCGroupValueList.PCValue.PCControlAuto_Manual == "1")
                     {
                         arrLog = new ArrayList();
                         arrLog.Add("PC手自动切换 true 失败");
@@ -382,7 +383,7 @@ namespace OPC.FendaFen.Business.CustomScale
                                     // which reads back as 12.3. A negative value such as -1.25
                                     // with DecimalDigit 1 gives -13, because Floor rounds toward
                                     // negative infinity.
-                                    deviceItem.Value = Math.Floor(dicValue[clientHandlerNumber] * Math.Pow(10.0, deviceItem.DecimalDigit));
+                                    deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
                             }
@@ -411,7 +412,7 @@ namespace OPC.FendaFen.Business.CustomScale
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     deviceItem.Value = dicValue[clientHandlerNumber];
-                                    deviceItem.Value = Math.Floor(dicValue[clientHandlerNumber] * Math.Pow(10.0, deviceItem.DecimalDigit));
+                                    deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
                             }
@@ -440,7 +441,7 @@ namespace OPC.FendaFen.Business.CustomScale
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     deviceItem.Value = dicValue[clientHandlerNumber];
-                                    deviceItem.Value = Math.Floor(dicValue[clientHandlerNumber] * Math.Pow(10.0, deviceItem.DecimalDigit));
+                                    deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
                             }
@@ -472,7 +473,7 @@ namespace OPC.FendaFen.Business.CustomScale
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     deviceItem.Value = dicValue[clientHandlerNumber];
-                                    deviceItem.Value = Math.Floor(dicValue[clientHandlerNumber] * Math.Pow(10.0, deviceItem.DecimalDigit));
+                                    deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
                             }
