@@ -540,7 +540,7 @@ namespace OPC.FendaFen.Business.CustomScale
 
                     // For each formula, only the first item whose Name equals ScaleConduitNo is
                     // set for each type. Pipes that have no formula keep their reset values.
-                    foreach (var Formula in this.listBucketFormulas)
+                    foreach (var Formula in listBucketFormulas)
                     {
                         foreach (var item in this.IOPCGroupFormula.DeviceGroup.ListItems.Where(t => t.Type == "SetValue"))
                         {
