@@ -807,6 +807,12 @@ namespace OPC.FendaFen.Business.CustomScale
                         dic.Add("BarcodeScanningOK", 0);
                         BarcodeCodeScanningWrite(dic);
                     }
+                    else if (transactionId == (IOPCGroupBarcodeCodeScanning.DeviceGroup.TransactionID + 3))
+                    {
+                        arrLog = new ArrayList();
+                        arrLog.Add("桶号写入失败");
+                        Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, TypeHelper.GetIns().GetDescription<SystemEnum.LogTypeEnum>(SystemEnum.LogTypeEnum.Barcode) + LogTypeName);
+                    }
                     else
                     {
                         Dictionary<string, int> dic = new Dictionary<string, int>();
