@@ -4800,7 +4800,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI002",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 2, value, "AI002",null);
                     }
 
                     _Low_Level_NO_02 = value;
@@ -4841,7 +4841,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI003",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 3, value, "AI003",null);
                     }
 
                     _Low_Level_NO_03 = value;
@@ -4882,7 +4882,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI004",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 4, value, "AI004",null);
                     }
 
                     _Low_Level_NO_04 = value;
@@ -4923,7 +4923,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI005",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 5, value, "AI005",null);
                     }
 
                     _Low_Level_NO_05 = value;
@@ -4964,7 +4964,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI006",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 6, value, "AI006",null);
                     }
 
                     _Low_Level_NO_06 = value;
@@ -5005,7 +5005,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI007",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 7, value, "AI007",null);
                     }
 
                     _Low_Level_NO_07 = value;
@@ -5046,7 +5046,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI008",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 8, value, "AI008",null);
                     }
 
                     _Low_Level_NO_08 = value;
@@ -5087,7 +5087,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI009",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 9, value, "AI009",null);
                     }
 
                     _Low_Level_NO_09 = value;
@@ -5128,7 +5128,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI010",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 10, value, "AI010",null);
                     }
 
                     _Low_Level_NO_10 = value;
@@ -5169,7 +5169,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI011",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 11, value, "AI011",null);
                     }
 
                     _Low_Level_NO_11 = value;
@@ -5210,7 +5210,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI012",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 12, value, "AI012",null);
                     }
 
                     _Low_Level_NO_12 = value;
@@ -5251,7 +5251,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI013",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 13, value, "AI013",null);
                     }
 
                     _Low_Level_NO_13 = value;
@@ -5292,7 +5292,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI014",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 14, value, "AI014",null);
                     }
 
                     _Low_Level_NO_14 = value;
@@ -5333,7 +5333,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI015",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 15, value, "AI015",null);
                     }
 
                     _Low_Level_NO_15 = value;
@@ -5374,7 +5374,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI016",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 16, value, "AI016",null);
                     }
 
                     _Low_Level_NO_16 = value;
@@ -5415,7 +5415,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI017",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 17, value, "AI017",null);
                     }
 
                     _Low_Level_NO_17 = value;
@@ -5456,7 +5456,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI018",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 18, value, "AI018",null);
                     }
 
                     _Low_Level_NO_18 = value;
@@ -5497,7 +5497,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI019",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 19, value, "AI019",null);
                     }
 
                     _Low_Level_NO_19 = value;
@@ -5538,7 +5538,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI020",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 20, value, "AI020",null);
                     }
 
                     _Low_Level_NO_20 = value;
@@ -5579,7 +5579,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI021",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 21, value, "AI021",null);
                     }
 
                     _Low_Level_NO_21 = value;
@@ -5620,7 +5620,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI022",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 22, value, "AI022",null);
                     }
 
                     _Low_Level_NO_22 = value;
@@ -5661,7 +5661,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI023",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 23, value, "AI023",null);
                     }
 
                     _Low_Level_NO_23 = value;
@@ -5702,7 +5702,7 @@ namespace OPC.FendaFen.Business.PropertyUI
                     if (ScaleAlarmEvent != null)
                     {
 						// 低料位报警
-						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 1, value, "AI024",null);
+						   ScaleAlarmEvent(SystemEnum.AlarmEnum.Low_Level, 0, 24, value, "AI024",null);
                     }
 
                     _Low_Level_NO_24 = value;
