@@ -38,7 +38,7 @@ namespace OPC.FendaFen.Business.CustomMachine
            {
                // isPause true means no pause write is in flight. While one is pending, further
                // calls are logged and dropped. The flag is cleared inside the task and set back by
-               // a failed AsyncWrite, the completion handler or the catch below.
+               // a failed AsyncWrite, the completion handler, a faulted task or the catch below.
                if (!isPause)
                {
                    arrLog = new ArrayList();
@@ -60,6 +60,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                 });
                // The catch below only sees errors from creating or starting the task; the write
                // itself runs later on a pool thread.
+               t.ContinueWith(f => { this.isPause = true; Log.GetIns().WriteErrorLog(f.Exception, Log.LogType.SYSTEM); }, TaskContinuationOptions.OnlyOnFaulted);
                t.Start();
            }
            catch (Exception ex)
@@ -560,7 +561,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                // isFormulaWrite true means no formula write is in flight. A call made while one is
                // pending is only logged and dropped, not queued. The flag is cleared inside the
                // task. It is set back by the write completion, the countdown expiry, a rejected
-               // AsyncWrite or the catch below.
+               // AsyncWrite, a faulted task or the catch below.
                if (this.isFormulaWrite == false)
                {
                    arrLog = new ArrayList();
@@ -698,6 +699,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                        this.isFormulaWrite = true;
                    }
                });
+               t.ContinueWith(f => { this.isFormulaWrite = true; Log.GetIns().WriteErrorLog(f.Exception, Log.LogType.SYSTEM); }, TaskContinuationOptions.OnlyOnFaulted);
                t.Start();
            }
            catch (Exception ex)
