@@ -598,7 +598,6 @@ namespace OPC.FendaFen.Business.CustomScale
                         // IOPCGroupPCControlReset_AsyncWriteComplete, not here. The "end" log
                         // below only means the write was issued.
                         IOPCGroupPCControlReset.AsyncWrite(IOPCGroupPCControlReset.DeviceGroup.ListItems.ToArray(), IOPCGroupPCControlReset.DeviceGroup.TransactionID);
-                        isPCControlReset = false;
 
                         arrLog = new ArrayList();
                         arrLog.Add("复归初始化所有点位结束");
@@ -2466,11 +2465,10 @@ namespace OPC.FendaFen.Business.CustomScale
                             {
                                 if (key == item.ClientHandle)
                                 {
-                                    // The value is scaled in double and floored. Example: 1.25
-                                    // with DecimalDigit 2 gives 125. A double that lands just
-                                    // below an integer floors one step lower, and a result outside
-                                    // the int range makes int.Parse throw, so nothing is written.
-                                    item.Value = int.Parse(Math.Floor(dicValue[key] * Math.Pow(10, item.DecimalDigit)).ToString());
+                                    // The value is scaled in decimal and floored. Example: 1.25
+                                    // with DecimalDigit 2 gives 125. A result outside the int
+                                    // range makes int.Parse throw, so nothing is written.
+                                    item.Value = int.Parse(Math.Floor((decimal)dicValue[key] * (decimal)Math.Pow(10, item.DecimalDigit)).ToString());
                                     break;
                                 }
                             }
