@@ -45,31 +45,15 @@ namespace OPC.FendaFen.Business.CustomScale
         /// <summary>
         /// 获取整数数据和浮点数据完成后的事件
         /// </summary>
-        public event GetDoubleValueEventArgs EGetDoubleParameterComplete
-        {
-            // Lock-free add: it combines onto the value read, then swaps it in only if the field
-            // still holds that value. If another thread changed it in between, it loops and
-            // combines again, so concurrent subscribers are not lost.
-            add { GetDoubleValueEventArgs oldHandel; GetDoubleValueEventArgs newHandel; do { oldHandel = alc; newHandel = (GetDoubleValueEventArgs)Delegate.Combine(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<GetDoubleValueEventArgs>(ref alc, newHandel, oldHandel)); }
-            // Same compare-and-swap loop as add, using Delegate.Remove.
-            remove { GetDoubleValueEventArgs oldHandel; GetDoubleValueEventArgs newHandel; do { oldHandel = alc; newHandel = (GetDoubleValueEventArgs)Delegate.Remove(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<GetDoubleValueEventArgs>(ref alc, newHandel, oldHandel)); }
-        }
+        public event GetDoubleValueEventArgs EGetDoubleParameterComplete;
         /// <summary>
         /// 获取布尔数据完成后的事件
         /// </summary>
-        public event GetBoolenValueEventArgs EGetBoolenParameterComplete
-        {
-            add { GetBoolenValueEventArgs oldHandel; GetBoolenValueEventArgs newHandel; do { oldHandel = ald; newHandel = (GetBoolenValueEventArgs)Delegate.Combine(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<GetBoolenValueEventArgs>(ref ald, newHandel, oldHandel)); }
-            remove { GetBoolenValueEventArgs oldHandel; GetBoolenValueEventArgs newHandel; do { oldHandel = ald; newHandel = (GetBoolenValueEventArgs)Delegate.Remove(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<GetBoolenValueEventArgs>(ref ald, newHandel, oldHandel)); }
-        }
+        public event GetBoolenValueEventArgs EGetBoolenParameterComplete;
         /// <summary>
         /// 自动弃料手工弃料
         /// </summary>
-        public event ManualSignalEventArgs EManualSignalComplete
-        {
-            add { ManualSignalEventArgs oldHandel; ManualSignalEventArgs newHandel; do { oldHandel = ale; newHandel = (ManualSignalEventArgs)Delegate.Combine(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<ManualSignalEventArgs>(ref ale, newHandel, oldHandel)); }
-            remove { ManualSignalEventArgs oldHandel; ManualSignalEventArgs newHandel; do { oldHandel = ale; newHandel = (ManualSignalEventArgs)Delegate.Remove(oldHandel, value); } while (oldHandel != System.Threading.Interlocked.CompareExchange<ManualSignalEventArgs>(ref ale, newHandel, oldHandel)); }
-        }
+        public event ManualSignalEventArgs EManualSignalComplete;
         #endregion
         /// <summary>
         /// If any step throws, it is only logged. Fields assigned before that step stay set and
@@ -205,8 +189,8 @@ namespace OPC.FendaFen.Business.CustomScale
                 };
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                // Raises akn only when a handler is set.
-                if (this.akn != null) akn();
+                // Raises ESystemRunCompete only when a handler is set.
+                if (this.ESystemRunCompete != null) ESystemRunCompete();
             }
             catch (Exception ex)
             {
@@ -254,7 +238,7 @@ namespace OPC.FendaFen.Business.CustomScale
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
                 // First step of the formula handshake: the PC acknowledge goes ON in answer to the
-                // PLC request. ReceiveONComplete follows and raises akr.
+                // PLC request. ReceiveONComplete follows and raises EPCFormulaHandShakeOnComplete.
                 IPLCRepuestHandshakeFormula.ReceiveON();
             }
             catch (Exception ex)
@@ -276,8 +260,8 @@ namespace OPC.FendaFen.Business.CustomScale
                 };
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                // Raises akr only after the acknowledge ON was written.
-                if (this.akr != null) akr();
+                // Raises EPCFormulaHandShakeOnComplete only after the acknowledge ON was written.
+                if (this.EPCFormulaHandShakeOnComplete != null) EPCFormulaHandShakeOnComplete();
             }
             catch (Exception ex)
             {
@@ -343,9 +327,9 @@ namespace OPC.FendaFen.Business.CustomScale
                 };
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                // Raises akt once the acknowledge OFF is written, ending one formula handshake
+                // Raises EPCFormulaHandShakeOffComplete once the acknowledge OFF is written, ending one formula handshake
                 // cycle.
-                if (this.akt != null) akt();
+                if (this.EPCFormulaHandShakeOffComplete != null) EPCFormulaHandShakeOffComplete();
             }
             catch (Exception ex)
             {
@@ -440,7 +424,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     };
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                    if (this.aks != null) aks();
+                    if (this.EPCFormulaWriteComplete != null) EPCFormulaWriteComplete();
                 }
                 else
                 {
@@ -549,7 +533,7 @@ namespace OPC.FendaFen.Business.CustomScale
                 };
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                if (this.aku != null) aku();
+                if (this.EPCDataUploadHandShakeOnComplete != null) EPCDataUploadHandShakeOnComplete();
             }
             catch (Exception ex)
             {
@@ -644,8 +628,8 @@ namespace OPC.FendaFen.Business.CustomScale
                         }
                     }
 
-                    // Raises akv with the weights keyed by ClientHandle.
-                    if (this.akv != null) akv(DicDoubleFlagEnum.DataUpload, DicDouble);
+                    // Raises EPCDataUploadComplete with the weights keyed by ClientHandle.
+                    if (this.EPCDataUploadComplete != null) EPCDataUploadComplete(DicDoubleFlagEnum.DataUpload, DicDouble);
                 }
                 else
                 {
@@ -729,8 +713,8 @@ namespace OPC.FendaFen.Business.CustomScale
                 };
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, LogTypeName);
 
-                // Raises akw once the upload acknowledge OFF is written, ending one upload cycle.
-                if (this.akw != null) akw();
+                // Raises EPCDataUploadHandShakeOffComplete once the upload acknowledge OFF is written, ending one upload cycle.
+                if (this.EPCDataUploadHandShakeOffComplete != null) EPCDataUploadHandShakeOffComplete();
             }
             catch (Exception ex)
             {
@@ -827,7 +811,7 @@ namespace OPC.FendaFen.Business.CustomScale
                         }
                     };
                     // RunWorkerCompleted runs when DoWork returns, which is right after AsyncWrite
-                    // is issued, not when the PLC confirms. So success is logged and akq is raised
+                    // is issued, not when the PLC confirms. So success is logged and EWriteNextFlagCompete is raised
                     // only in IOPCGroupNextMeasuringFlag_AsyncWriteComplete.
                     oBackgroundWorker.RunWorkerCompleted += delegate
                     {
@@ -865,7 +849,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     };
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.日志, global::Common.TypeHelper.GetIns().GetDescription<LogTypeEnum>(LogTypeEnum.NextMeasurementFlag));
 
-                    if (this.akq != null) akq();
+                    if (this.EWriteNextFlagCompete != null) EWriteNextFlagCompete();
                 }
                 else
                 {

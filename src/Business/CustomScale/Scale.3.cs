@@ -68,8 +68,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                             dicReturn.Add(item.ClientHandle, item.BooleanValue);
                         }
                     }
-                    if (aki != null) {
-                        aki(SystemEnum.RealTimeFlagEnum.MeasuringSignals, dicReturn);
+                    if (EMeasuringSignalsRealTime != null) {
+                        EMeasuringSignalsRealTime(SystemEnum.RealTimeFlagEnum.MeasuringSignals, dicReturn);
                     }
                 }
             } catch (Exception ex) {
@@ -186,8 +186,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                     // scaling as the log but without the ×1000 (12.345 in the example above).
                     dicReturn.Add(ItemValues.FirstOrDefault().ClientHandle, double.Parse((ItemValues.FirstOrDefault().DecimalValue / (Math.Pow(10, ItemValues.FirstOrDefault().DecimalDigit))).ToString()));
 
-                    if (akk != null) {
-                        akk(SystemEnum.DicDoubleFlagEnum.TankMeasuring, dicReturn);
+                    if (ETankMeasuringComplete != null) {
+                        ETankMeasuringComplete(SystemEnum.DicDoubleFlagEnum.TankMeasuring, dicReturn);
                     }
                 } else {
                     arrLog = new ArrayList();
@@ -231,8 +231,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                         }
                     }
 
-                    if (akj != null) {
-                        akj(SystemEnum.RealTimeFlagEnum.Alarm, dicReturn);
+                    if (EAlarmRealTime != null) {
+                        EAlarmRealTime(SystemEnum.RealTimeFlagEnum.Alarm, dicReturn);
                     }
                 }
             } catch (Exception ex) {
@@ -270,8 +270,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                         }
                     }
 
-                    if (akl != null) {
-                        akl(SystemEnum.DicDoubleFlagEnum.ScaleRealValue, dicReturn);
+                    if (EScaleRealValue != null) {
+                        EScaleRealValue(SystemEnum.DicDoubleFlagEnum.ScaleRealValue, dicReturn);
                     }
                 }
             } catch (Exception ex) {
@@ -304,8 +304,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                             dicReturn.Add(item.ClientHandle, item.BooleanValue);
                         }
                     }
-                    if (akm != null) {
-                        akm(SystemEnum.RealTimeFlagEnum.Control, dicReturn);
+                    if (EControlRealValue != null) {
+                        EControlRealValue(SystemEnum.RealTimeFlagEnum.Control, dicReturn);
                     }
                 }
             } catch (Exception ex) {
@@ -398,8 +398,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                                     // Only the quality of this item matters: a good sample always
                                     // reports key 1 as true, whatever its value.
                                     dicReturn.Add(1, true);
-                                    if (akh != null) {
-                                        akh(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
+                                    if (EConnectionRealTime != null) {
+                                        EConnectionRealTime(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
                                     }
 
                                     //触发看门狗
@@ -441,8 +441,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                                                 dicReturn.Add(4, false);
                                             }
 
-                                            if (akh != null) {
-                                                akh(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
+                                            if (EConnectionRealTime != null) {
+                                                EConnectionRealTime(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
                                             }
                                         }
                                     } catch {
@@ -474,8 +474,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                                     // The item with handle 2 is reported under key 1 of
                                     // PLCConnection, carrying the item's own boolean value.
                                     dicReturn.Add(1, item.BooleanValue);
-                                    if (akh != null) {
-                                        akh(SystemEnum.RealTimeFlagEnum.PLCConnection, dicReturn);
+                                    if (EConnectionRealTime != null) {
+                                        EConnectionRealTime(SystemEnum.RealTimeFlagEnum.PLCConnection, dicReturn);
                                     }
                                 }
                                 break;
@@ -497,8 +497,8 @@ namespace OPC.FendaFen.Business.CustomScale {
             try {
                 Dictionary<int, bool> dicReturn = new Dictionary<int, bool>();
                 dicReturn.Add(1, false);
-                if (akh != null) {
-                    akh(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
+                if (EConnectionRealTime != null) {
+                    EConnectionRealTime(SystemEnum.RealTimeFlagEnum.PCConnection, dicReturn);
                 }
 
                 //立即看门狗触发
@@ -532,9 +532,9 @@ namespace OPC.FendaFen.Business.CustomScale {
                 IPCRequestHandshakeSystemRestart = IOPCServer.CreatePCRequestHandshake(IDeviceChannel, "SystemReset");
                 IPCRequestHandshakeSystemRestart.DeviceActionComplete += new DeviceServiceEx.NetWork.ReceiveEvent.DeviceActionEventArgs(IPCRequestHandshakeSystemRestart_DeviceActionComplete);
 
-                // ala is raised only after every step above succeeded. An exception skips it.
-                if (ala != null) {
-                    ala();
+                // EResetInLoadComplete is raised only after every step above succeeded. An exception skips it.
+                if (EResetInLoadComplete != null) {
+                    EResetInLoadComplete();
                 }
             } catch (Exception ex) {
                 Log.GetIns().WriteErrorLog(ex, Log.LogType.E1_异常);
@@ -612,8 +612,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                     arrLog.Add("PC复归初始化所有点位 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.E5_自定义, LogTypeName);
 
-                    if (ako != null) {
-                        ako();
+                    if (EControlResetCompete != null) {
+                        EControlResetCompete();
                     }
                 }
                 else
@@ -688,8 +688,8 @@ namespace OPC.FendaFen.Business.CustomScale {
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.E5_自定义, LogTypeName);
 
                 //通知系统复归成功{控制屏幕的按钮状态}
-                if (akp != null) {
-                    akp();
+                if (ESystemRestartCompete != null) {
+                    ESystemRestartCompete();
                 }
             } catch (Exception ex) {
                 Log.GetIns().WriteErrorLog(ex, Log.LogType.E1_异常);

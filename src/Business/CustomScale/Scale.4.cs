@@ -513,7 +513,7 @@ namespace OPC.FendaFen.Business.CustomScale
                         return;
                     case SystemEnum.SystemSettingTypeEnum.VibrationOpen:
                         // The result arrives in the group's read-complete handler, which scales
-                        // values back and reports them through alc.
+                        // values back and reports them through EGetDoubleParameterComplete.
                         IOPCGroupVibrationOpen.AsyncRead(null, IOPCGroupVibrationOpen.DeviceGroup.TransactionID);
                         break;
                     case SystemEnum.SystemSettingTypeEnum.VibrationClose:
@@ -595,9 +595,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     }
 
                     //回发查询的值
-                    if (alc != null)
+                    if (EGetDoubleParameterComplete != null)
                     {
-                        alc(SystemEnum.SystemSettingTypeEnum.VibrationOpen, dicQueryResult);
+                        EGetDoubleParameterComplete(SystemEnum.SystemSettingTypeEnum.VibrationOpen, dicQueryResult);
                     }
                 }
                 else
@@ -623,11 +623,11 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog.Add("保存气锤振动开时间 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.COM, LogTypeName);
 
-                    // alb is called only when every item was written. A failed save is only logged
+                    // ESaveParameterComplete is called only when every item was written. A failed save is only logged
                     // and, unlike pause and auto/manual, is not retried.
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.VibrationOpen);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.VibrationOpen);
                     }
                 }
                 else
@@ -689,9 +689,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     }
 
                     //回发查询的值
-                    if (alc != null)
+                    if (EGetDoubleParameterComplete != null)
                     {
-                        alc(SystemEnum.SystemSettingTypeEnum.VibrationClose, dicQueryResult);
+                        EGetDoubleParameterComplete(SystemEnum.SystemSettingTypeEnum.VibrationClose, dicQueryResult);
                     }
                 }
                 else
@@ -711,7 +711,7 @@ namespace OPC.FendaFen.Business.CustomScale
         {
             try
             {
-                // A successful save notifies through alb, and a failed one is only logged, as for
+                // A successful save notifies through ESaveParameterComplete, and a failed one is only logged, as for
                 // vibration-open.
                 if (ItemValues != null && ItemValues.Where(v => !v.ResultID).Count() == 0)
                 {
@@ -719,9 +719,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog.Add("保存气锤振动关时间 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.COM, LogTypeName);
 
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.VibrationClose);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.VibrationClose);
                     }
                 }
                 else
@@ -779,9 +779,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     }
 
                     //回发查询的值
-                    if (alc != null)
+                    if (EGetDoubleParameterComplete != null)
                     {
-                        alc(SystemEnum.SystemSettingTypeEnum.MeasuringTimeout, dicQueryResult);
+                        EGetDoubleParameterComplete(SystemEnum.SystemSettingTypeEnum.MeasuringTimeout, dicQueryResult);
                     }
                 }
                 else

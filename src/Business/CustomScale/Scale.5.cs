@@ -192,9 +192,9 @@ namespace OPC.FendaFen.Business.CustomScale
                         if (ItemValues != null && ItemValues.Count() > 0)
                         {
                             int[] ManualMeasuringFlags = ItemValues.Select(ch => ch.ClientHandle).ToArray();
-                            if (ale != null)
+                            if (EManualSignalComplete != null)
                             {
-                                ale(true, ManualMeasuringFlags);
+                                EManualSignalComplete(true, ManualMeasuringFlags);
                             }
                         }
                     }
@@ -207,9 +207,9 @@ namespace OPC.FendaFen.Business.CustomScale
                         if (ItemValues != null && ItemValues.Count() > 0)
                         {
                             int[] ManualMeasuringFlags = ItemValues.Select(ch => ch.ClientHandle).ToArray();
-                            if (ale != null)
+                            if (EManualSignalComplete != null)
                             {
-                                ale(false, ManualMeasuringFlags);
+                                EManualSignalComplete(false, ManualMeasuringFlags);
                             }
                         }
                     }
@@ -267,7 +267,7 @@ namespace OPC.FendaFen.Business.CustomScale
                 IPLCRepuestHandshakeCheckScale.StartOFFComplete += IPLCRepuestHandshakeCheckScale_StartOFFComplete;
 
                 // The log labels this countdown as 2s. It is the wait between the PC acknowledging
-                // ON and raising akx.
+                // ON and raising EPCCheckScaleHandShakeOnComplete.
                 DountdownCheckScale = new Dountdown(2);
                 DountdownCheckScale.TimeElapsedComplete += DountdownCheckScale_TimeElapsedComplete;
 
@@ -284,9 +284,9 @@ namespace OPC.FendaFen.Business.CustomScale
 
         /// <summary>
         /// The empty-bucket calibration handshake runs in this order: the PLC request triggers
-        /// ReceiveON; ReceiveONComplete starts the short countdown, which raises akx;
+        /// ReceiveON; ReceiveONComplete starts the short countdown, which raises EPCCheckScaleHandShakeOnComplete;
         /// MGetPLCRepuestHandshakeCheckScaleRequestOFF calls GetRequestOFF; RequestOFFComplete
-        /// calls ReceiveOFF; and ReceiveOFFComplete raises akz.
+        /// calls ReceiveOFF; and ReceiveOFFComplete raises EPCCheckScaleHandShakeOffComplete.
         /// </summary>
         private void IPLCRepuestHandshakeCheckScale_DeviceActionComplete(object ActionEventArgs)
         {
@@ -347,9 +347,9 @@ namespace OPC.FendaFen.Business.CustomScale
                 arrLog.Add("空桶校准点 时间到");
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Double, LogTypeName);
 
-                if (akx != null)
+                if (EPCCheckScaleHandShakeOnComplete != null)
                 {
-                    akx();
+                    EPCCheckScaleHandShakeOnComplete();
                 }
             }
             catch (Exception ex)
@@ -458,9 +458,9 @@ namespace OPC.FendaFen.Business.CustomScale
                         No = ItemValues[0].DecimalValue;
                     }
 
-                    if (aky != null)
+                    if (EPCCheckScaleComplete != null)
                     {
-                        aky(No);
+                        EPCCheckScaleComplete(No);
                     }
                 }
                 else
@@ -508,9 +508,9 @@ namespace OPC.FendaFen.Business.CustomScale
                 arrLog.Add("PC 空桶校准点信号开始写入 False 成功");
                 Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.Double, LogTypeName);
 
-                if (akz != null)
+                if (EPCCheckScaleHandShakeOffComplete != null)
                 {
-                    akz();
+                    EPCCheckScaleHandShakeOffComplete();
                 }
             }
             catch (Exception ex)

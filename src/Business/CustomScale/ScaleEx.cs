@@ -37,11 +37,11 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog = new ArrayList();
                     arrLog.Add("保存计量超时时间 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, LogTypeName);
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        // alb gets only the setting type, never the values written. A partly
+                        // ESaveParameterComplete gets only the setting type, never the values written. A partly
                         // failed write gives no callback and is only logged.
-                        alb(SystemEnum.SystemSettingTypeEnum.MeasuringTimeout);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.MeasuringTimeout);
                     }
                 }
                 else
@@ -109,11 +109,11 @@ namespace OPC.FendaFen.Business.CustomScale
                             dic.Add(item.ClientHandle, item.DecimalValue / Math.Pow(10, item.DecimalDigit));
                         }
                     }
-                    if (alc != null)
+                    if (EGetDoubleParameterComplete != null)
                     {
-                        // Numeric settings go out through alc as doubles keyed by ClientHandle.
-                        // The boolean groups use ald instead.
-                        alc(SystemEnum.SystemSettingTypeEnum.OtherSystemParameter, dic);
+                        // Numeric settings go out through EGetDoubleParameterComplete as doubles keyed by ClientHandle.
+                        // The boolean groups use EGetBoolenParameterComplete instead.
+                        EGetDoubleParameterComplete(SystemEnum.SystemSettingTypeEnum.OtherSystemParameter, dic);
                     }
                 }
                 else
@@ -146,9 +146,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog = new ArrayList();
                     arrLog.Add("保存其他参数 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, LogTypeName);
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.OtherSystemParameter);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.OtherSystemParameter);
                     }
                 }
                 else
@@ -211,9 +211,9 @@ namespace OPC.FendaFen.Business.CustomScale
                             dic.Add(item.ClientHandle, item.BooleanValue);
                         }
                     }
-                    if (ald != null)
+                    if (EGetBoolenParameterComplete != null)
                     {
-                        ald(SystemEnum.SystemSettingTypeEnum.MachineType, dic);
+                        EGetBoolenParameterComplete(SystemEnum.SystemSettingTypeEnum.MachineType, dic);
                     }
                 }
                 else
@@ -246,9 +246,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog = new ArrayList();
                     arrLog.Add("保存机台类型 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, LogTypeName);
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.MachineType);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.MachineType);
                     }
                 }
                 else
@@ -309,12 +309,12 @@ namespace OPC.FendaFen.Business.CustomScale
                             dic.Add(item.ClientHandle, item.BooleanValue);
                         }
                     }
-                    if (ald != null)
+                    if (EGetBoolenParameterComplete != null)
                     {
                         // The discharge-mode group reports under BucketType, not under a
-                        // BlankingWay value. The consumer of ald and alb must listen for
+                        // BlankingWay value. The consumer of EGetBoolenParameterComplete and ESaveParameterComplete must listen for
                         // BucketType.
-                        ald(SystemEnum.SystemSettingTypeEnum.BucketType, dic);
+                        EGetBoolenParameterComplete(SystemEnum.SystemSettingTypeEnum.BucketType, dic);
                     }
                 }
                 else
@@ -347,9 +347,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog = new ArrayList();
                     arrLog.Add("保存下料方式 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, LogTypeName);
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.BucketType);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.BucketType);
                     }
                 }
                 else
@@ -428,9 +428,9 @@ namespace OPC.FendaFen.Business.CustomScale
                             dic.Add(item.ClientHandle, item.BooleanValue);
                         }
                     }
-                    if (ald != null)
+                    if (EGetBoolenParameterComplete != null)
                     {
-                        ald(SystemEnum.SystemSettingTypeEnum.EmptyMachine, dic);
+                        EGetBoolenParameterComplete(SystemEnum.SystemSettingTypeEnum.EmptyMachine, dic);
                     }
                 }
                 else
@@ -463,9 +463,9 @@ namespace OPC.FendaFen.Business.CustomScale
                     arrLog = new ArrayList();
                     arrLog.Add("保存空桶试机 成功");
                     Log.GetIns().WriteReadmeLog(arrLog, Log.LogType.OpcRead, LogTypeName);
-                    if (alb != null)
+                    if (ESaveParameterComplete != null)
                     {
-                        alb(SystemEnum.SystemSettingTypeEnum.EmptyMachine);
+                        ESaveParameterComplete(SystemEnum.SystemSettingTypeEnum.EmptyMachine);
                     }
                 }
                 else
