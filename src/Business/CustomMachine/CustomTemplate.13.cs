@@ -81,17 +81,17 @@ namespace OPC.FendaFen.Business.CustomMachine
             worker.Dispose();
         }
 
-        private sealed partial class ck
+        private sealed partial class BucketsAlarmCheck
         {
-            public CustomTemplate bfk;
+            public CustomTemplate customTemplate;
             public bool isInitLoad;
 
             public void BucketsAlarm_DoWork(object send, DoWorkEventArgs args)
             {
                 try
                 {
-                    DataSet bucketsQty = this.bfk.bmb.GetBucketsQty();
-                    Type type = this.bfk.bucketRealValueNotify.BucketParameterNotify.GetType();
+                    DataSet bucketsQty = this.customTemplate.bmb.GetBucketsQty();
+                    Type type = this.customTemplate.bucketRealValueNotify.BucketParameterNotify.GetType();
 
                     PropertyInfo[] properties = type.GetProperties();
                     bool isAlarm = false;
@@ -99,22 +99,22 @@ namespace OPC.FendaFen.Business.CustomMachine
                     {
                         foreach (DataRow row in bucketsQty.Tables[0].Rows)
                         {
-                            PropertyInfo info = null;
-                            PropertyInfo info2 = null;
+                            PropertyInfo stockProperty = null;
+                            PropertyInfo lowLevelProperty = null;
                             // Property names can't contain '.', so the dot in the bucket number
                             // becomes '_'. For example, "NO.03" looks up "BucketNoStock_NO_03"
                             // here and "LowLevel_NO_03" below.
-                            info = properties.FirstOrDefault<PropertyInfo>(x => x.Name == ("BucketNoStock_" + row["BucketNo"].ToString().Replace('.', '_')));
-                            info2 = properties.FirstOrDefault<PropertyInfo>(x => x.Name == ("LowLevel_" + row["BucketNo"].ToString().Replace('.', '_')));
-                            if (info != null)
+                            stockProperty = properties.FirstOrDefault<PropertyInfo>(x => x.Name == ("BucketNoStock_" + row["BucketNo"].ToString().Replace('.', '_')));
+                            lowLevelProperty = properties.FirstOrDefault<PropertyInfo>(x => x.Name == ("LowLevel_" + row["BucketNo"].ToString().Replace('.', '_')));
+                            if (stockProperty != null)
                             {
                                 // "{0:N0}" rounds to a whole number with group separators in the
                                 // current culture, e.g. 12345.6 shows as "12,346".
-                                info.SetValue(this.bfk.bucketRealValueNotify.BucketParameterNotify, string.Format("{0:N0}", double.Parse(row["Qty"].ToString())), null);
+                                stockProperty.SetValue(this.customTemplate.bucketRealValueNotify.BucketParameterNotify, string.Format("{0:N0}", double.Parse(row["Qty"].ToString())), null);
                             }
-                            if (info2 != null)
+                            if (lowLevelProperty != null)
                             {
-                                string str = string.Format("NO.{0:00}", this.bfk.systemSetting.EachScaleBucketNum * this.bfk.systemSetting.ScaleNum);
+                                string str = string.Format("NO.{0:00}", this.customTemplate.systemSetting.EachScaleBucketNum * this.customTemplate.systemSetting.ScaleNum);
                                 // The bucket number and the limit are compared as text, so this
                                 // matches numeric order only while both use the two-digit "NO.xx"
                                 // form. For example, 6 buckets per scale and 2 scales give
@@ -122,11 +122,11 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 // are skipped.
                                 if (string.Compare(row["BucketNo"].ToString(), str) <= 0)
                                 {
-                                    info2.SetValue(this.bfk.bucketRealValueNotify.BucketParameterNotify, (this.bfk.systemSetting.BucketLowGaugeValue > double.Parse(row["Qty"].ToString())), null);
+                                    lowLevelProperty.SetValue(this.customTemplate.bucketRealValueNotify.BucketParameterNotify, (this.customTemplate.systemSetting.BucketLowGaugeValue > double.Parse(row["Qty"].ToString())), null);
                                     // One low bucket is enough to raise the alarm for the whole
                                     // machine. The test is strict, so stock equal to
                                     // BucketLowGaugeValue is not low.
-                                    isAlarm = isAlarm || (this.bfk.systemSetting.BucketLowGaugeValue > double.Parse(row["Qty"].ToString()));
+                                    isAlarm = isAlarm || (this.customTemplate.systemSetting.BucketLowGaugeValue > double.Parse(row["Qty"].ToString()));
                                 }
                             }
                         }
@@ -136,25 +136,25 @@ namespace OPC.FendaFen.Business.CustomMachine
                     // which avoids repeated writes on every check.
                     if (this.isInitLoad)
                     {
-                        this.bfk.arrLog = new ArrayList();
-                        this.bfk.arrLog.Add(string.Format("写入报警isAlarm:{0}", isAlarm.ToString()));
-                        Log.GetIns().WriteReadmeLog(this.bfk.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
+                        this.customTemplate.arrLog = new ArrayList();
+                        this.customTemplate.arrLog.Add(string.Format("写入报警isAlarm:{0}", isAlarm.ToString()));
+                        Log.GetIns().WriteReadmeLog(this.customTemplate.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
 
-                        this.bfk.PCAlarmWrite(isAlarm);
+                        this.customTemplate.PCAlarmWrite(isAlarm);
                     }
                     else
                     {
-                        this.bfk.arrLog = new ArrayList();
-                        this.bfk.arrLog.Add(string.Format("写入报警前判断Alarm.PCAlarm:{0} isAlarm:{1}", this.bfk.Alarm.PCAlarm.ToString(), isAlarm.ToString()));
-                        Log.GetIns().WriteReadmeLog(this.bfk.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
+                        this.customTemplate.arrLog = new ArrayList();
+                        this.customTemplate.arrLog.Add(string.Format("写入报警前判断Alarm.PCAlarm:{0} isAlarm:{1}", this.customTemplate.Alarm.PCAlarm.ToString(), isAlarm.ToString()));
+                        Log.GetIns().WriteReadmeLog(this.customTemplate.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
 
-                        if (this.bfk.Alarm.PCAlarm != isAlarm)
+                        if (this.customTemplate.Alarm.PCAlarm != isAlarm)
                         {
-                            this.bfk.arrLog = new ArrayList();
-                            this.bfk.arrLog.Add(string.Format("判断后写入报警isAlarm:{0}", isAlarm.ToString()));
-                            Log.GetIns().WriteReadmeLog(this.bfk.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
+                            this.customTemplate.arrLog = new ArrayList();
+                            this.customTemplate.arrLog.Add(string.Format("判断后写入报警isAlarm:{0}", isAlarm.ToString()));
+                            Log.GetIns().WriteReadmeLog(this.customTemplate.arrLog, Log.LogType.DEBUG_BASICFUNCTION);
 
-                            this.bfk.PCAlarmWrite(isAlarm);
+                            this.customTemplate.PCAlarmWrite(isAlarm);
                         }
                     }
                 }

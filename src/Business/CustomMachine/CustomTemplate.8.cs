@@ -435,7 +435,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                     {
                         // 库存加载后检查料斗低位报警
                         System.ComponentModel.BackgroundWorker bckAlarm = new System.ComponentModel.BackgroundWorker();
-                        bckAlarm.DoWork += new ck { bfk = this, isInitLoad = isInitLoad }.BucketsAlarm_DoWork;
+                        bckAlarm.DoWork += new BucketsAlarmCheck { customTemplate = this, isInitLoad = isInitLoad }.BucketsAlarm_DoWork;
                         bckAlarm.RunWorkerCompleted += bckWorkerAlarm_RunWorkerCompleted;
                         bckAlarm.RunWorkerAsync();
                     };
