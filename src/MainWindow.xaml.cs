@@ -34,8 +34,8 @@ namespace OPC.FendaFen
         /// does nothing.
         /// </summary>
         CustomTemplate ct = null;
-        frm_SystemConfig sss = null;
-        frm_FactoryConfig fff = null;
+        frm_SystemConfig systemConfigForm = null;
+        frm_FactoryConfig factoryConfigForm = null;
         /// <summary> 系统设置（App.config appSettings） </summary>
         SystemSetting systemSetting = new SystemSetting();
         public MainWindow()
@@ -115,9 +115,9 @@ namespace OPC.FendaFen
 
         private void btnFactory_Click(object sender, RoutedEventArgs e)
         {
-            fff = new frm_FactoryConfig(systemSetting);
-            fff.Owner = this;
-            fff.ShowDialog();
+            factoryConfigForm = new frm_FactoryConfig(systemSetting);
+            factoryConfigForm.Owner = this;
+            factoryConfigForm.ShowDialog();
         }
 
         private void btnlangauge_Click(object sender, RoutedEventArgs e)

@@ -369,8 +369,8 @@ namespace OPC.FendaFen.Business.CustomMachine
         public event MSResetEventArgs MSResetEvent
         {
             // The event forwards handlers to the backing delegate field.
-            add { oo += value; }
-            remove { oo -= value; }
+            add { msResetHandler += value; }
+            remove { msResetHandler -= value; }
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace OPC.FendaFen.Business.CustomMachine
             try
             {
                 // Invoked only when handlers are attached, with a null argument.
-                if (oo != null) oo(null);
+                if (msResetHandler != null) msResetHandler(null);
             }
             catch (Exception ex)
             {
@@ -396,7 +396,7 @@ namespace OPC.FendaFen.Business.CustomMachine
         /// <summary>
         /// 条码列印事件委托
         /// </summary>
-        private WorkOrderBarcodePrintArgs op;
+        private WorkOrderBarcodePrintArgs workOrderBarcodePrintHandler;
 
         /// <summary>
         /// 添加条码列印 打印事件代理
@@ -404,8 +404,8 @@ namespace OPC.FendaFen.Business.CustomMachine
         public event WorkOrderBarcodePrintArgs WorkOrderBarcodePrintEvent
         {
             // The event forwards handlers to the backing delegate field.
-            add { op += value; }
-            remove { op -= value; }
+            add { workOrderBarcodePrintHandler += value; }
+            remove { workOrderBarcodePrintHandler -= value; }
         }
 
         #endregion

@@ -348,7 +348,7 @@ namespace OPC.FendaFen.Business.CustomMachine
         /// <summary>
         /// 初始化系统（MSResetEvent 的委托）
         /// </summary>
-        private MSResetEventArgs oo;
+        private MSResetEventArgs msResetHandler;
     }
 }
 #pragma warning restore 1591
