@@ -13,51 +13,16 @@ namespace OPC.FendaFen.Business.CustomModel
     /// </summary>
     public class WorkBatch : INotifyPropertyChanged, IDisposable
     {
-        private PropertyChangedEventHandler PropertyChangedEvent;
-        /// <summary>
-        /// Handlers are added and removed without a lock. The new delegate list is swapped in with
-        /// CompareExchange, and the loop retries if another thread changed the list between the
-        /// read and the swap.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = this.PropertyChangedEvent;
-                do
-                {
-                    handler2 = propertyChanged;
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Combine(handler2, value);
-                    // CompareExchange returns the list it found. If that differs from handler2,
-                    // another subscriber got in first, and the combine is redone on the newer
-                    // list.
-                    propertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.PropertyChangedEvent, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-            remove
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = this.PropertyChangedEvent;
-                do
-                {
-                    handler2 = propertyChanged;
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Remove(handler2, value);
-                    propertyChanged = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.PropertyChangedEvent, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Does nothing when no handler is subscribed.
         /// </summary>
         private void OnPropertyChanged(string propertyName)
         {
-            if (this.PropertyChangedEvent != null)
+            if (this.PropertyChanged != null)
             {
-                this.PropertyChangedEvent(this, new PropertyChangedEventArgs(propertyName));
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
 
