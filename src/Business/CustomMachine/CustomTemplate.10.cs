@@ -620,7 +620,6 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 if (woc.WeighingValue > 0)
                                 {
                                     WeighingRecordModel wr = new WeighingRecordModel();
-                                    wr = new WeighingRecordModel();
                                     wr.Batch = workOrderCompletionBarcodeModel.Batch;
                                     wr.MaterialNo = woc.MaterialNo;
                                     wr.MaterialName = woc.MaterialName;

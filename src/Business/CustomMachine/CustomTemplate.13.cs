@@ -195,9 +195,8 @@ namespace OPC.FendaFen.Business.CustomMachine
                             alarmModel.WorkOrderNo = nextingWorkBatch.WorkOrderNo;
                             alarmModel.Batch = nextingWorkBatch.CurrentBatch;
                         }
-                        catch (Exception exception)
+                        catch (Exception e)
                         {
-                            var e = exception;
                             Log.GetIns().WriteErrorLog(e, Log.LogType.OTHER);
                         }
                     }
@@ -205,9 +204,8 @@ namespace OPC.FendaFen.Business.CustomMachine
                     // never learns that the alarm was not stored.
                     this.owner.b_alarm.AddAlarm(alarmModel);
                 }
-                catch (Exception exception2)
+                catch (Exception e)
                 {
-                    var e = exception2;
                     Log.GetIns().WriteErrorLog(e, Log.LogType.LOGIC);
                 }
             }

@@ -821,7 +821,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                             {
                                 // The actual value is stored on the formula row unscaled. The slot
                                 // total below is scaled by 1000.
-                                BucketF.ActualValue = (decimal)(double)dicValue[itemKey];
+                                BucketF.ActualValue = (decimal)dicValue[itemKey];
                             }
                             ObjWoBatch.ActualTotalValue = (decimal)(double)tempWoBatch.listBucketFormulas.Where(c => c.ConduitSerialNo <= systemSetting.ScaleNum * systemSetting.EachScaleBucketNum + itemKey).Sum(s => s.ActualValue * 1000);
                             // A real-time weighing record is added for each reported bucket that
@@ -833,7 +833,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 WeighingRecordModel.Batch = tempWoBatch.CurrentBatch;
                                 WeighingRecordModel.ChannelNo = BucketF.ConduitNo;
                                 WeighingRecordModel.MaterialNo = BucketF.MaterialNo;
-                                WeighingRecordModel.WeighingValue = (decimal)(double)dicValue[itemKey];
+                                WeighingRecordModel.WeighingValue = (decimal)dicValue[itemKey];
                                 AddRealTimeWeighingRecord(WeighingRecordModel);
                             }
                         }
@@ -864,7 +864,7 @@ namespace OPC.FendaFen.Business.CustomMachine
                                 WeighingRecordModel.Batch = 1;
                                 WeighingRecordModel.ChannelNo = ManualScale.ConduitNo;
                                 WeighingRecordModel.MaterialNo = ManualScale.MaterialNo;
-                                WeighingRecordModel.WeighingValue = (decimal)(double)dicValue[itemKey];
+                                WeighingRecordModel.WeighingValue = (decimal)dicValue[itemKey];
                                 WorkOrderCompletionBarcodeModel.listWeighingRecordModels.Add(WeighingRecordModel);
                                 AddRealTimeWeighingRecord(WeighingRecordModel);
                                 // A manual weighing goes into both the real-time list and the

@@ -434,8 +434,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     {
                         if (prop != null)
                         {
-                            object stjc = new object();
-                            stjc = prop.GetValue(TanksRealTime, null);
+                            object stjc = prop.GetValue(TanksRealTime, null);
                             // Every public property of TanksRealTime must hold a non-null
                             // TankNotify. Any other type or a null value throws here, and the
                             // result falls back to 0, as if nothing were unlocked.

@@ -253,14 +253,10 @@ namespace OPC.FendaFen.Business.CustomScale
                         // A key with no matching ClientHandle in the group is skipped without
                         // notice. Items with no key are still written with whatever value they
                         // hold after the reset.
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupMachineType.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupMachineType.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     // Booleans go to the PLC as the strings "1" and "0".
@@ -286,14 +282,10 @@ namespace OPC.FendaFen.Business.CustomScale
                         break;
                     case SystemEnum.SystemSettingTypeEnum.BucketType:
                         IOPCGroupBlankingWay.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupBlankingWay.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupBlankingWay.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     deviceItem.Value = dicValue[clientHandlerNumber] ? "1" : "0";
@@ -314,14 +306,10 @@ namespace OPC.FendaFen.Business.CustomScale
                         break;
                     case SystemEnum.SystemSettingTypeEnum.EmptyMachine:
                         IOPCGroupEmptyMachine.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupEmptyMachine.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupEmptyMachine.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
                                     deviceItem.Value = dicValue[clientHandlerNumber] ? "1" : "0";
@@ -367,17 +355,12 @@ namespace OPC.FendaFen.Business.CustomScale
                         // As in the boolean save, each case resets the group, fills items whose
                         // ClientHandle matches a key, then writes the whole list.
                         IOPCGroupVibrationOpen.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupVibrationOpen.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupVibrationOpen.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
-                                    deviceItem.Value = dicValue[clientHandlerNumber];
                                     // Scales to the PLC's integer form and floors it. For example,
                                     // 12.345 with DecimalDigit 1 gives Math.Floor(123.45) = 123,
                                     // which reads back as 12.3. A negative value such as -1.25
@@ -401,17 +384,12 @@ namespace OPC.FendaFen.Business.CustomScale
                         break;
                     case SystemEnum.SystemSettingTypeEnum.VibrationClose:
                         IOPCGroupVibrationClose.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupVibrationClose.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupVibrationClose.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
-                                    deviceItem.Value = dicValue[clientHandlerNumber];
                                     deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
@@ -430,17 +408,12 @@ namespace OPC.FendaFen.Business.CustomScale
                         break;
                     case SystemEnum.SystemSettingTypeEnum.MeasuringTimeout:
                         IOPCGroupMeasuringTimeout.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupMeasuringTimeout.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupMeasuringTimeout.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
-                                    deviceItem.Value = dicValue[clientHandlerNumber];
                                     deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
@@ -462,17 +435,12 @@ namespace OPC.FendaFen.Business.CustomScale
                         break;
                     case SystemEnum.SystemSettingTypeEnum.OtherSystemParameter:
                         IOPCGroupOtherSystemParameter.ResetDeviceGroupValue();
-                        foreach (int clientHandel in dicValue.Keys)
+                        foreach (int clientHandlerNumber in dicValue.Keys)
                         {
-                            var clientHandlerNumber = clientHandel;
-
-                            foreach (Item item in IOPCGroupOtherSystemParameter.DeviceGroup.ListItems)
+                            foreach (Item deviceItem in IOPCGroupOtherSystemParameter.DeviceGroup.ListItems)
                             {
-                                var deviceItem = item;
-
                                 if (clientHandlerNumber == deviceItem.ClientHandle)
                                 {
-                                    deviceItem.Value = dicValue[clientHandlerNumber];
                                     deviceItem.Value = (double)Math.Floor((decimal)dicValue[clientHandlerNumber] * (decimal)Math.Pow(10.0, deviceItem.DecimalDigit));
                                     break;
                                 }
