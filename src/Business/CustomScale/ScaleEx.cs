@@ -706,13 +706,17 @@ namespace OPC.FendaFen.Business.CustomScale
                         {
                             foreach (KeyValuePair<string, int> item in dicValue)
                             {
-                                // Only the BucketNo entry becomes an item, keyed at
-                                // TransactionID+3. The completion handler reads that offset as the
-                                // bucket-number write and starts the bucket countdown.
+                                // Each entry is keyed at the offset the completion handler reads:
+                                // a bucket number at TransactionID+3 (its reset to 0 at +1), and
+                                // the scan-complete flag at +2.
                                 if (item.Key == "BucketNo")
                                 {
                                     //条形码
-                                    dic.Add(IOPCGroupBarcodeCodeScanning.DeviceGroup.TransactionID + 3, item.Value);
+                                    dic.Add(IOPCGroupBarcodeCodeScanning.DeviceGroup.TransactionID + (item.Value > 0 ? 3 : 1), item.Value);
+                                }
+                                else if (item.Key == "BarcodeScanningOK")
+                                {
+                                    dic.Add(IOPCGroupBarcodeCodeScanning.DeviceGroup.TransactionID + 2, item.Value);
                                 }
                             }
 
