@@ -428,14 +428,12 @@ namespace OPC.FendaFen.Business.CustomScale {
                                 if (item.ResultID && item.Quality.ToLower() == "good") {
                                     try {
                                         if(item.Value != null) {
-                                            // The string form of the value decides the flag: a
-                                            // non-empty string reports key 4 as true, an empty one
-                                            // as false. This is sent under PCConnection, the same
-                                            // as the network flag.
-                                            string LineNo = string.Join("", new object[] { item.Value });
+                                            // The item's boolean value decides the flag for key 4.
+                                            // This is sent under PCConnection, the same as the
+                                            // network flag.
                                             Dictionary<int, bool> dicReturn = new Dictionary<int, bool>();
                                             
-                                            if(LineNo != null && LineNo != "") {
+                                            if(item.BooleanValue) {
                                                 dicReturn.Add(4, true);
                                             } else {
                                                 dicReturn.Add(4, false);

@@ -417,14 +417,11 @@ namespace OPC.FendaFen.Business.CustomScale
                                     {
                                         if (item.Value != null)
                                         {
-                                            // Any non-empty joined value counts as an active
-                                            // control signal, and an empty one counts as inactive.
-                                            // The result is sent through the same connection event
-                                            // as the heartbeat.
-                                            string value = string.Join("", item.Value);
-
+                                            // The item's boolean value tells an active control
+                                            // signal from an inactive one. The result is sent
+                                            // through the same connection event as the heartbeat.
                                             Dictionary<int, bool> dicValue = new Dictionary<int, bool>();
-                                            if (value != null && value != "")
+                                            if (item.BooleanValue)
                                             {
                                                 dicValue.Add(4, true);
                                             }
@@ -1428,9 +1425,9 @@ namespace OPC.FendaFen.Business.CustomScale
 
                             if (weighingLightSignal == WeighingLightSignalEnum.YelloLight)
                             {
-                                itemR.Value = "1";
+                                itemR.Value = "0";
                                 itemG.Value = "0";
-                                itemY.Value = "0";
+                                itemY.Value = "1";
                             }
                             else if (weighingLightSignal == WeighingLightSignalEnum.GreenLight)
                             {
@@ -1440,9 +1437,9 @@ namespace OPC.FendaFen.Business.CustomScale
                             }
                             else if (weighingLightSignal == WeighingLightSignalEnum.RedLight)
                             {
-                                itemR.Value = "0";
+                                itemR.Value = "1";
                                 itemG.Value = "0";
-                                itemY.Value = "1";
+                                itemY.Value = "0";
                             }
                             else
                             {
@@ -1612,9 +1609,8 @@ namespace OPC.FendaFen.Business.CustomScale
         }
 
         /// <summary>
-        /// Only client handle 1 matters. Its quality, not its value, drives WeightConformValue, so
-        /// good quality counts as confirmed. Later items in the batch are ignored once handle 1 is
-        /// found.
+        /// Only client handle 1 matters. A good-quality true value counts as confirmed. Later
+        /// items in the batch are ignored once handle 1 is found.
         /// </summary>
         private void WeightConfirmDataChangeHandler(object subscriptionHandle, object requestHandle, Item[] values)
         {
@@ -1627,7 +1623,7 @@ namespace OPC.FendaFen.Business.CustomScale
                     {
                         if (item.ResultID && item.ClientHandle == 1)
                         {
-                            WeightConformValue = item.Quality.ToLower() == "good";
+                            WeightConformValue = item.Quality.ToLower() == "good" && item.BooleanValue;
                             break;
                         }
                     }
@@ -1641,9 +1637,9 @@ namespace OPC.FendaFen.Business.CustomScale
 
         bool _WeightConformValue = false;
         /// <summary>
-        /// The setter raises EWeightConfirm only on a change from false to true. Repeated good
+        /// The setter raises EWeightConfirm only on a change from false to true. Repeated true
         /// updates do not raise it again, and a change to false is stored but never raised.
-        /// Confirmation therefore fires once per cycle in which quality dropped and came back.
+        /// Confirmation therefore fires once per cycle in which the confirm went false and back.
         /// </summary>
         bool WeightConformValue
         {
